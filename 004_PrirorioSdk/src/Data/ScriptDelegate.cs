@@ -1,0 +1,7 @@
+namespace Prirorio.Sdk.Data
+{
+    /// <summary>
+    /// Called once for each script entry to be processed.
+    /// </summary>
+    internal delegate void ScriptDelegate(ScriptEntry script);
+}

@@ -1,0 +1,19 @@
+using System;
+using Prirorio.Sdk.Service;
+using Prirorio.Sdk.Service.BusinessObjects;
+using Prirorio.Sdk.Service.BusinessObjects.CompanyEmployee;
+using Prirorio.Sdk.Service.BusinessObjects.CompanyEntity;
+using Prirorio.Sdk.Service.BusinessObjects.PayrollInstance;
+using Microsoft.BusinessSolutions.SmallBusinessAccounting.Properties;
+
+namespace Prirorio.Sdk.Data{
+    /// <summary>
+    /// The message text comes from Messages.GetMessage, using the given key and parameters, rather
+    /// than from the caller directly.
+    /// </summary>
+    class ScriptException : ApplicationException {
+        public ScriptException(string messageKey, params string[] parameters) :base(Messages.GetMessage(messageKey, parameters)){}
+
+        public ScriptException(string messageKey, Exception innerException, params string[] parameters) : base(Messages.GetMessage(messageKey, parameters), innerException){ }        
+    }
+}

@@ -1,0 +1,246 @@
+using System;
+using System.Data.SqlTypes;
+using Microsoft.BusinessSolutions.SmallBusinessAccounting;
+using Prirorio.Office.SmallBusinessAccounting;
+using Microsoft.BusinessSolutions.SmallBusinessAccounting.Plugins.ResourceUi.Entity;
+using Microsoft.BusinessSolutions.SmallBusinessAccounting.Plugins.ResourceUi.Service;
+using System.Windows.Forms;
+using Prirorio.Sdk.Resources;
+
+namespace Prirorio.Sdk
+{
+    /// <summary>
+    /// This class represents the Payrun Reportable Earning Line data contained in SBA&lt;trade&gt;. This
+    /// class will derive from the PrirorioBaseEntity class in order to give
+    /// SBA&lt;trade&gt; proper information on this external entity that SBA&lt;trade&gt;
+    /// will know nothing about.
+    /// 
+    /// The IPrirorioPayrunReportableEarningLine interface exposes the external/proprietary
+    /// methods of this entity. There should be no SBA&lt;trade&gt; interfaces on this
+    /// entity.
+    /// </summary>
+    [Sql]
+    [Entity(
+        GenerateCreate = true,
+        GenerateUpdate = true,
+        GenerateDelete = true,
+        GenerateRetrieve = true,
+        CreatePostSaveSproc = true,
+        ViewType = typeof(PrirorioPayrunReportableEarningView),
+        EnumTypes = new object[] { 10023 },
+        IsDenormalized = false
+        )]
+    sealed class PrirorioPayrunReportableEarningLine :
+        PrirorioBaseChildEntity,
+        IPrirorioPayrunReportableEarningLine,
+        IPrirorioPayrunTaxabilityLine
+    {
+        // Builds the line over an existing child view, so the line belongs to the summary line
+        // that owns that view.
+        internal PrirorioPayrunReportableEarningLine(IPrirorioBaseChildView childView)
+            : base(childView)
+        {
+        }
+
+        // Parameterless form used by the host's entity storage, which attaches the shell
+        // afterwards.
+        internal PrirorioPayrunReportableEarningLine()
+            : base()
+        {
+        }
+
+        #region IPrirorioPayrunReportableEarningLine interface implementation
+
+        // The owning entity of the child view is always treated as a summary line; a line held by
+        // any other owner makes this cast throw.
+        public IPrirorioPayrunSummaryLine SummaryLine
+        {
+            get
+            {
+                return (IPrirorioPayrunSummaryLine)this.ChildView.OwnerEntity;
+            }
+        }
+
+        // Stored as decimal(15,6), so values keep at most six fractional digits and fifteen digits
+        // in all.
+        [Field(DBDataType = "decimal(15,6)")]
+        public decimal Amount
+        {
+            get
+            {
+                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Amount", typeof(decimal));
+            }
+            internal set
+            {
+                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Amount", value);
+            }
+        }
+
+        // Nullable column: an empty per-line date falls back to the summary line's check date.
+        [Field(IsNotNull = false)]
+        public SqlDateTime CheckDate
+        {
+            get
+            {
+                // Reading the column as SqlDateTime lets a database null arrive as
+                // SqlDateTime.Null instead of throwing on the cast.
+                SqlDateTime checkDate = (SqlDateTime)((IExternalEntityShellV2)this.Shell).GetPropertyValue("CheckDate", typeof(SqlDateTime));
+                // Both tests are kept; either one sends the read to the summary line's date.
+                if (checkDate.IsNull || checkDate == SqlDateTime.Null)
+                {
+                    // Inherits the date of the owning summary line, so a line without its own date
+                    // follows later changes to that summary.
+                    return this.SummaryLine.CheckDate;
+                }
+                return checkDate;
+            }
+            internal set
+            {
+                // A null date is written as DBNull so the nullable column is stored as empty
+                // rather than as a minimum date.
+                if (value == SqlDateTime.Null)
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineCheckDate", DBNull.Value);
+                }
+                else
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineCheckDate", value);
+                }
+            }
+        }
+
+        // Delegates through the summary line; there is no separate pay-run column on this entity.
+        public IPrirorioPayrun Payrun
+        {
+            get
+            {
+                return this.SummaryLine.Payrun;
+            }
+        }
+
+        // The employee comes from the owning summary line, so every line under one summary shares
+        // one employee.
+        public IPrirorioEmployee Employee
+        {
+            get
+            {
+                return this.SummaryLine.Employee;
+            }
+        }
+
+        // The host's child-entity key doubles as the taxability line identifier; it is read-only
+        // here.
+        public int PayrunTaxabilityLineID
+        {
+            get
+            {
+                return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ExternalChildEntityID", typeof(int));
+            }
+        }
+
+        // Nullable column; the stored integer is resolved through the payroll instance's
+        // jurisdiction list on every read.
+        [Field(IsNotNull = false)]
+        public IPrirorioJurisdiction Jurisdiction
+        {
+            get
+            {
+                // The column is read straight into an int, so this read relies on the column
+                // holding a value.
+                int jurisdictionID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("JurisdictionID", typeof(int));
+                return this.PayrollInstance.Jurisdictions.GetJurisdiction(jurisdictionID);
+            }
+            internal set
+            {
+                // A null jurisdiction clears the column with DBNull.
+                if (value == null)
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", DBNull.Value);
+                }
+                else
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value);
+                }
+            }
+        }
+
+        // Required column: every reportable earning line carries a taxability line type.
+        [Field]
+        public PrirorioPayrunTaxabilityLineType LineType
+        {
+            get
+            {
+                return (PrirorioPayrunTaxabilityLineType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("LineType", typeof(PrirorioPayrunTaxabilityLineType));
+            }
+            internal set
+            {
+                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineType", value);
+            }
+        }
+
+        // Nullable column; the stored identifier is looked up in the payroll instance's tax-type
+        // list on each read.
+        [Field(IsNotNull = false)]
+        public IPrirorioTaxType TaxType
+        {
+            get
+            {
+                int taxTypeID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("TaxTypeID", typeof(int));
+                return this.PayrollInstance.TaxTypes.GetTaxType(taxTypeID);
+            }
+            internal set
+            {
+                // A null tax type clears the column with DBNull.
+                if (value == null)
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", DBNull.Value);
+                }
+                else
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", value);
+                }
+            }
+        }
+
+        // Nullable column; resolved through the payroll instance's earning-taxability list on each
+        // read.
+        [Field(IsNotNull = false)]
+        public IPrirorioEarningsTaxability EarningsTaxability
+        {
+            get
+            {
+                int earningsTaxabilityID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsTaxabilityID", typeof(int));
+                return this.PayrollInstance.EarningTaxabilities.GetEarningTaxability(earningsTaxabilityID);
+            }
+            internal set
+            {
+                // A null taxability clears the column with DBNull.
+                if (value == null)
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", DBNull.Value);
+                }
+                else
+                {
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", value);
+                }
+            }
+        }
+
+        // Nullable column, read by casting the stored value straight to the enum.
+        [Field(IsNotNull = false)]
+        public PrirorioEarningsReportabilityType EarningsReportabilityType
+        {
+            get
+            {
+                return (PrirorioEarningsReportabilityType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsReportabilityType", typeof(PrirorioEarningsReportabilityType));
+            }
+
+            internal set
+            {
+                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsReportabilityType", value);
+            }
+        }
+
+        #endregion
+    }
+}
