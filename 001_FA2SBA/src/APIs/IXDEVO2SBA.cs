@@ -1380,8 +1380,8 @@ namespace FA2SBA.APIs
                     {
                         FAAutoLimit item = new FAAutoLimit();
                         item.Type = (bElectData ? 
-                                        AutoLimitType.Electric_ 
-                                        : AutoLimitType.Regular_);
+                                        AutoLimitType.Bonus_ 
+                                        : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
                         // Ages 3 and over all use the fourth column (the limit for later years).
                         item.Limit = AutoLimitAmts[iColumnIndex,
@@ -1462,8 +1462,8 @@ namespace FA2SBA.APIs
                     {
                         FAAutoLimit item = new FAAutoLimit();
                         item.Type = (bElectData ?
-                                        AutoLimitType.Electric_ 
-                                        : AutoLimitType.Regular_);
+                                        AutoLimitType.Bonus_ 
+                                        : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
                         item.Limit = ElectricAutoLimits[iColumnIndex,
                                                         Math.Min(iAssetAge, maxYearsAfterRecovery)];
@@ -1507,8 +1507,8 @@ namespace FA2SBA.APIs
                     {
                         FAAutoLimit item = new FAAutoLimit();
                         item.Type = (bElectData ?
-                                        AutoLimitType.Electric_ 
-                                        : AutoLimitType.Regular_);
+                                        AutoLimitType.Bonus_ 
+                                        : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
                         item.Limit = TruckVanAutoLimits[iColumnIndex,
                                                         Math.Min(iAssetAge, maxYearsAfterRecovery)];
