@@ -35,6 +35,15 @@ namespace Prirorio.Sdk
     }
 
     /// <summary>
+    /// Federal taxes add no members to the common company tax.
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("D00152FA-A197-4EBF-A99B-D4B0D129EB3C")]
+    public interface IPrirorioCompanyFederalTax : IPrirorioCompanyTax
+    {
+    }
+
+    /// <summary>
     /// Only state taxes carry experience rates.
     /// </summary>
     [ComVisible(true)]
@@ -42,6 +51,15 @@ namespace Prirorio.Sdk
     public interface IPrirorioCompanyStateTax : IPrirorioCompanyTax
     {
         IPrirorioExperienceRateView ExperienceRates { get; }
+    }
+
+    /// <summary>
+    /// Local taxes add no members to the common company tax.
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("1A595D1F-EA5A-4CE8-B89F-E7CBA42E71F3")]
+    public interface IPrirorioCompanyLocalTax : IPrirorioCompanyTax
+    {
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using System.Runtime.InteropServices;
-using AccountTypeEnum = Microsoft.BusinessSolutions.SmallBusinessAccounting.AccountType;
 
 namespace Prirorio.Sdk
 {

@@ -7,6 +7,18 @@ using System.Data;
 namespace Prirorio.Sdk
 {
     /// <summary>
+    /// A payrun gross line is a taxability line; it adds no members of its own
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("BF44A387-9F9E-4F13-B532-9A888DF0906E")]
+    public interface IPrirorioPayrunGrossLine :
+        IPrirorioPayrunTaxabilityLine,
+        IPrirorioBaseChildEntity,
+        IExternalChildEntityV2
+    {
+    }
+
+    /// <summary>
     /// The view for the payrun gross line dataset
     /// </summary>
     [ComVisible(true)]

@@ -29,6 +29,7 @@ namespace Prirorio.Sdk
         InstallationBlocked,
         InvalidCrk,
         UnknownCrk,
-        SystemDownForMaintenance
+        SystemDownForMaintenance,
+        LoginTimeout
     }
 }

@@ -1,7 +1,6 @@
 using System;
 
 using Prirorio.Sdk.Diagnostics;
-using Prirorio.Sdk.Fault;
 
 namespace Prirorio.Sdk
 {
@@ -45,16 +44,16 @@ namespace Prirorio.Sdk
 				case "Q":
 					return PrirorioTaxDepositFrequency.Quarterly;
 				case "R":
-					return PrirorioTaxDepositFrequency.UseReceipt;
+					return PrirorioTaxDepositFrequency.Semimonthly;
 				case "S":
-					return PrirorioTaxDepositFrequency.SemiWeekly;
+					return PrirorioTaxDepositFrequency.Semiweekly;
 				case "W":
 					return PrirorioTaxDepositFrequency.Weekly;
-				// An unknown code is logged and then thrown as an EnumToCode PayrollException,
+				// An unknown code is logged and then thrown as a BadEnumerationCode PayrollException,
 				// instead of being mapped to a default value.
 				default:
 					Logger.Error(_badEnumerationCode, code, _nameTaxDepositFrequency);
-					throw new PayrollException(PayrollExceptionType.EnumToCode, Messages.GetMessage(_badEnumerationCode, code, _nameTaxDepositFrequency));
+					throw new PayrollException(PayrollExceptionType.BadEnumerationCode, Messages.GetMessage(_badEnumerationCode, code, _nameTaxDepositFrequency));
 			}		
 		}
 
@@ -69,7 +68,7 @@ namespace Prirorio.Sdk
             // codes give a fallback value, while the other methods throw.
             if (code == null)
             {
-                return PrirorioDeductionClass.Unknown;
+                return PrirorioDeductionClass.None;
             }
 
 			switch (code.ToUpper() )
@@ -77,25 +76,25 @@ namespace Prirorio.Sdk
                 // Several deduction and earnings codes, such as SEC457, appear in both this switch
                 // and the earnings switch, and each maps to its own enumeration.
                 case "529SAVINGS":
-				    return PrirorioDeductionClass.Savings;
+				    return PrirorioDeductionClass.Section529Savings;
                 case "CAVPDI":
-				    return PrirorioDeductionClass.CaliforniaVpdi;
+				    return PrirorioDeductionClass.CaliforniaVPDI;
                 case "HIVPDI":
-				    return PrirorioDeductionClass.HawaiiVpdi;
+				    return PrirorioDeductionClass.HawaiiVPDI;
                 case "NJMMIPAA":
-					return PrirorioDeductionClass.PaaReserveFund;
+					return PrirorioDeductionClass.NewJerseyMedicalMalpracticeInsuranceFee;
                 case "NJVPDI":
-				    return PrirorioDeductionClass.NewJerseyVpdi;
+				    return PrirorioDeductionClass.NewJerseyVPDI;
                 case "NONSEC457":
-				    return PrirorioDeductionClass.NonSection457;
+				    return PrirorioDeductionClass.NonQualifiedNonSection457;
                 case "NYVPDI":
-				    return PrirorioDeductionClass.NewYorkVpdi;
+				    return PrirorioDeductionClass.NewYorkVPDI;
                 case "RIVPDI":
-				    return PrirorioDeductionClass.RhodeIslandVpdi;
+				    return PrirorioDeductionClass.RhodeIslandVPDI;
                 case "SEC457":
-				    return PrirorioDeductionClass.Section457;
+				    return PrirorioDeductionClass.NonQualifiedSection457;
                 default:
-				    return PrirorioDeductionClass.Unknown;			
+				    return PrirorioDeductionClass.None;			
 			}		
 		}
 
@@ -111,27 +110,27 @@ namespace Prirorio.Sdk
 				case "BON":
 					return PrirorioEarningsClass.Bonus;
 				case "GPP":
-					return PrirorioEarningsClass.Gifts;
+					return PrirorioEarningsClass.GoldenParachutePayment;
 				case "HOLSICK":
-					return PrirorioEarningsClass.HolidayPay;
-				// The code "NA" maps to Regular earnings, not to an unknown value.
+					return PrirorioEarningsClass.HolidayOrSick;
+				// The code "NA" maps to None, the class of regular earnings, not to an unknown value.
 				case "NA":
-					return PrirorioEarningsClass.Regular;
+					return PrirorioEarningsClass.None;
 				case "NONSEC457":
-					return PrirorioEarningsClass.NonSection457;
+					return PrirorioEarningsClass.NonQualifiedNonSection457;
 				case "OT":
 					return PrirorioEarningsClass.Overtime;
 				case "PIL":
-					return PrirorioEarningsClass.AdvancedEarnedIncome;
+					return PrirorioEarningsClass.LieuOfNotice;
 				case "SEC457":
-					return PrirorioEarningsClass.Section457;
+					return PrirorioEarningsClass.NonQualifiedSection457;
 				case "TPSP":
-					return PrirorioEarningsClass.Other;
+					return PrirorioEarningsClass.ThirdPartySickPay;
 				case "VAC":
-					return PrirorioEarningsClass.VacationPay;
+					return PrirorioEarningsClass.Vacation;
 				default:
 					Logger.Error(_badEnumerationCode, code, _nameEarningsClass);
-					throw new PayrollException(PayrollExceptionType.EnumToCode, Messages.GetMessage(_badEnumerationCode, code, _nameEarningsClass));
+					throw new PayrollException(PayrollExceptionType.BadEnumerationCode, Messages.GetMessage(_badEnumerationCode, code, _nameEarningsClass));
 			}		
 		}
 
@@ -145,14 +144,14 @@ namespace Prirorio.Sdk
 			switch (code.ToUpper() )
 			{
 				case "N":
-					return PrirorioEarningsReportabilityType.None;
+					return PrirorioEarningsReportabilityType.W2NonTaxable;
 				case "R":
-					return PrirorioEarningsReportabilityType.Rate;
+					return PrirorioEarningsReportabilityType.W2Reportable;
 				case "Q":
-					return PrirorioEarningsReportabilityType.Qtd;
+					return PrirorioEarningsReportabilityType.QuarterFileReportable;
 				default:
 					Logger.Error(_badEnumerationCode, code, _nameEarningsReportabilityType);
-					throw new PayrollException(PayrollExceptionType.EnumToCode, Messages.GetMessage(_badEnumerationCode, code, _nameEarningsReportabilityType));
+					throw new PayrollException(PayrollExceptionType.BadEnumerationCode, Messages.GetMessage(_badEnumerationCode, code, _nameEarningsReportabilityType));
 			}
 		}
 
@@ -167,13 +166,13 @@ namespace Prirorio.Sdk
 			{
 				case "P":
 					return PrirorioDeductionTaxabilityType.PreTax;
-				// "R" here means PostTax. The same letter has other meanings in other code tables,
-				// for example UseReceipt or Rate.
+				// "R" here means Reportable. The same letter has other meanings in other code tables,
+				// for example Semimonthly or W2Reportable.
 				case "R":
-					return PrirorioDeductionTaxabilityType.PostTax;
+					return PrirorioDeductionTaxabilityType.Reportable;
 				default:
 					Logger.Error(_badEnumerationCode, code, _nameDeductionTaxabilityType);
-					throw new PayrollException(PayrollExceptionType.EnumToCode, Messages.GetMessage(_badEnumerationCode, code, _nameDeductionTaxabilityType));
+					throw new PayrollException(PayrollExceptionType.BadEnumerationCode, Messages.GetMessage(_badEnumerationCode, code, _nameDeductionTaxabilityType));
 			}
 		}
 
@@ -187,28 +186,28 @@ namespace Prirorio.Sdk
 			switch (code.ToUpper() )
 			{
 				case "AP":
-					return PrirorioPayrunDisbursementStatus.Advice;
+					return PrirorioPayrunDisbursementStatus.AwaitingPrint;
 				case "CL":
-					return PrirorioPayrunDisbursementStatus.Reissued;
+					return PrirorioPayrunDisbursementStatus.ClosedOrCleared;
 				case "CX":
-					return PrirorioPayrunDisbursementStatus.Cancelled;
+					return PrirorioPayrunDisbursementStatus.ClearedAndReversed;
 				case "DM":
-					return PrirorioPayrunDisbursementStatus.Remote;
+					return PrirorioPayrunDisbursementStatus.Deleted;
 				case "OP":
-					return PrirorioPayrunDisbursementStatus.Original;
+					return PrirorioPayrunDisbursementStatus.Open;
 				case "OX":
-					return PrirorioPayrunDisbursementStatus.OriginalCancelled;
+					return PrirorioPayrunDisbursementStatus.OpenAndReversed;
 				case "PV":
-					return PrirorioPayrunDisbursementStatus.PreviousVoid;
+					return PrirorioPayrunDisbursementStatus.PendingVoid;
 				case "RX":
-					return PrirorioPayrunDisbursementStatus.ReissueCancelled;
+					return PrirorioPayrunDisbursementStatus.Reversed;
 				case "VD":
-					return PrirorioPayrunDisbursementStatus.PrenoteVoid;
+					return PrirorioPayrunDisbursementStatus.Void;
 				case "VR":
-					return PrirorioPayrunDisbursementStatus.Prenote;
+					return PrirorioPayrunDisbursementStatus.VoidAndReplaced;
 				default:
 					Logger.Error(_badEnumerationCode, code, _namePayrunDisbursementStatus);
-					throw new PayrollException(PayrollExceptionType.EnumToCode, Messages.GetMessage(_badEnumerationCode, code, _namePayrunDisbursementStatus));
+					throw new PayrollException(PayrollExceptionType.BadEnumerationCode, Messages.GetMessage(_badEnumerationCode, code, _namePayrunDisbursementStatus));
 			}		
 		}
 		
@@ -221,17 +220,17 @@ namespace Prirorio.Sdk
 		{
             if (code == null)
             {
-                return PrirorioBankAccountType.Unknown;
+                return PrirorioBankAccountType.None;
             }
 
 			switch (code.ToUpper())
 			{
 				case "C":
-					return PrirorioBankAccountType.Check;
+					return PrirorioBankAccountType.Checking;
 				case "S":
 					return PrirorioBankAccountType.Savings;
 				default:
-					return PrirorioBankAccountType.Unknown;
+					return PrirorioBankAccountType.None;
 			}
 		}
 
@@ -248,15 +247,15 @@ namespace Prirorio.Sdk
             }
 
             // Codes must match exactly apart from case, including the hyphens. For example
-            // "3-page-rcpt" gives ThreePageReceipt.
+            // "3-page-rcpt" gives ThreeOnPageWithReceipt.
             switch (code.ToUpper())
             {
 				case "1-PAGE":
-					return PrirorioPayrunDisbursementStock.OnePage;
+					return PrirorioPayrunDisbursementStock.OneOnPageWithStub;
 				case "3-PAGE":
-					return PrirorioPayrunDisbursementStock.ThreePage;
+					return PrirorioPayrunDisbursementStock.ThreeOnPage;
 				case "3-PAGE-RCPT":
-					return PrirorioPayrunDisbursementStock.ThreePageReceipt;
+					return PrirorioPayrunDisbursementStock.ThreeOnPageWithReceipt;
                 // Unknown stock codes give None, the same value as a null code, so the two cases
                 // cannot be told apart.
                 default:

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Prirorio.Office.SmallBusinessAccounting;
 using Prirorio.Sdk.Diagnostics;
-using Prirorio.Sdk.Findings;
 using Prirorio.Sdk.Security;
 using Prirorio.Sdk.Synchronization;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
@@ -128,7 +127,7 @@ namespace Prirorio.Sdk
         /// </summary>
         public void Synchronize()
         {
-            Synchronize(SynchronizationMode.Full);
+            Synchronize(SynchronizationMode.Online);
         }
 
         /// <summary>
@@ -144,7 +143,7 @@ namespace Prirorio.Sdk
                 {
                     Logger.Error(Messages.InvalidSmallBusinessInstance);
                     throw new PayrollException(
-                        PayrollExceptionType.GeneralError,
+                        PayrollExceptionType.InvalidSmallBusinessInstance,
                         Messages.GetMessage(Messages.InvalidSmallBusinessInstance));
                 }
 
@@ -153,7 +152,7 @@ namespace Prirorio.Sdk
                 {
                     Logger.Error("SynchronizationAlreadyActive");
                     throw new PayrollException(
-                        PayrollExceptionType.SynchronizationInProgressError,
+                        PayrollExceptionType.SynchronizationAlreadyActive,
                         Messages.GetMessage("SynchronizationAlreadyActive"));
                 }
 
@@ -173,7 +172,7 @@ namespace Prirorio.Sdk
                     _syncThread.CancelAsync();
                     Logger.Error("SynchronizeTimedOut", this.SynchronizationTimeout.TotalSeconds.ToString());
                     throw new PayrollException(
-                        PayrollExceptionType.SynchronizationTimeoutError,
+                        PayrollExceptionType.SynchronizeTimedOut,
                         Messages.GetMessage("SynchronizeTimedOut", this.SynchronizationTimeout.TotalSeconds.ToString()));
                 }
 
@@ -210,7 +209,7 @@ namespace Prirorio.Sdk
                 Prirorio.Sdk.Synchronization.SynchronizationManager syncManager = new Prirorio.Sdk.Synchronization.SynchronizationManager(this);
 
                 SynchronizationMode synchMode = (SynchronizationMode)args.Argument;
-                if (synchMode == SynchronizationMode.Offline)
+                if (synchMode == SynchronizationMode.OfflineTestDataOnly)
                 {
                     Diagnostics.Logger.Warning(Messages.SynchInOfflineMode);
 
@@ -253,17 +252,17 @@ namespace Prirorio.Sdk
 
 
 
-                    // The data is loaded in this order: company and employees first, then payruns,
-                    // then payrun definitions.
+                    // The data is loaded in the online order: company and employees first, then
+                    // payrun definitions, then the payruns that refer to them.
                     syncManager.LoadCompanyEmployee(ced);
-                    syncManager.LoadPayruns(prd);
                     syncManager.LoadPayrollDefinitions(prdDef);
+                    syncManager.LoadPayruns(prd);
                 }
                 else //the mode is full synchronize
                 {
 
-                    //Setup the login uri
-                    _loginUri = _defaultLoginUri;
+                    //Setup the login uri: PayrollConfig.xml in the current directory, else the default
+                    LoadPayrollConfigOverrides();
 
                     Logger.Verbose(Messages.LoginURL, this._loginUri.ToString());
 
@@ -378,8 +377,8 @@ namespace Prirorio.Sdk
                 if (value < _minimumSynchronizationTimeout)
                 {
                     throw new PayrollException(
-                        PayrollExceptionType.ParameterError,
-                        Messages.GetMessage(PayrollExceptionType.ParameterError.ToString(), value, _minimumSynchronizationTimeout));
+                        PayrollExceptionType.SynchronizationTimeoutTooSmall,
+                        Messages.GetMessage("SynchTimeoutTooSmall", value, _minimumSynchronizationTimeout));
                 }
                 else
                 {
@@ -481,7 +480,7 @@ namespace Prirorio.Sdk
 
             if (this.LoginCredential == null)
             {
-                throw new global::Prirorio.Sdk.PayrollException(global::Prirorio.Sdk.PayrollExceptionType.UserCredentialError);
+                throw new global::Prirorio.Sdk.PayrollException(global::Prirorio.Sdk.PayrollExceptionType.MissingLoginCredentials);
             }
 
             _sbaInstance = sbaInstance;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Net;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Sql;
 using Prirorio.Office.SmallBusinessAccounting;
 using Prirorio.Sdk;
 using Prirorio.Sdk.Data.Definitions;
@@ -560,7 +559,7 @@ namespace Prirorio.Sdk
                     // Check the registry to see if we're performing synchs
                     Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
                     hklm = hklm.CreateSubKey("Prirorio");
-                    hklm = hklm.CreateSubKey("Microsoft Office Accounting 2007 Payroll Addin");
+                    hklm = hklm.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin");
                     // Only whether a DisableSynch value exists matters; its data is never read.
                     if (Array.IndexOf(hklm.GetValueNames(), "DisableSynch") > -1)
                     {

@@ -7,19 +7,8 @@ using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk.Data;
 using Prirorio.Sdk.Data.Payrun;
-using Prirorio.Sdk.Events;
-using Prirorio.Sdk.Exceptions;
-using Prirorio.Sdk.Resources;
-using Prirorio.Sdk.Service;
-using Prirorio.Sdk.Service.BusinessObjects;
-using Prirorio.Sdk.Service.BusinessObjects.PayrollInstance;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEntity;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEmployee;
 
 using Prirorio.Sdk.Synchronization;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Messaging;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Properties;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Security;
 
 
 namespace Prirorio.Sdk
@@ -279,7 +268,7 @@ namespace Prirorio.Sdk
 			// The checks run in this order; a parent of any other type leaves LineType unset.
 			if (parent is PrirorioPayrunSummaryLine)
 			{
-				glTransLine.LineType = PrirorioGLLineType.Net;
+				glTransLine.LineType = PrirorioGLLineType.NetPay;
 			}
 			else if (parent is PrirorioPayrunDeductionLine)
 			{

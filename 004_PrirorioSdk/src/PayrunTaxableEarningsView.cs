@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
-using Prirorio.Sdk.Entities;
-using Prirorio.Sdk.Data.Employee;
 using Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Office;
 using Prirorio.Sdk.Data.Payrun;
 using Prirorio.Sdk.Data;
 
@@ -85,7 +82,7 @@ namespace Prirorio.Sdk
 							((PrirorioJurisdictionView) payrollInstance.Jurisdictions).GetJurisdiction(item.JurisCode);
 
 					// Every line built here is Taxable, whatever the source item contains.
-					taxableEarningLine.LineType = PrirorioPayrunTaxabilityLineType.Taxable;
+					taxableEarningLine.LineType = PrirorioPayrunTaxabilityLineType.TaxableEarning;
 
 					taxableEarningLine.TaxType = ((PrirorioTaxTypeView) payrollInstance.TaxTypes).GetTaxType(item.TaxTypeCode);
 				}
@@ -282,13 +279,13 @@ namespace Prirorio.Sdk
                 object deductionTaxabilityType =
                     this.Shell.GetPropertyValue("DeductionTaxabilityTypeID", typeof(object));
 
-                // An empty or unrecognised stored value reads as Unassigned, never as null.
+                // An empty or unrecognised stored value reads as None, never as null.
                 if (deductionTaxabilityType is PrirorioDeductionTaxabilityType)
                 {
                     return (PrirorioDeductionTaxabilityType) deductionTaxabilityType;
                 }
 
-                return PrirorioDeductionTaxabilityType.Unassigned;
+                return PrirorioDeductionTaxabilityType.None;
             }
             internal set 
             { 

@@ -4,7 +4,6 @@ using System.Data.SqlTypes;
 using MBS = Microsoft.BusinessSolutions;
 
 using SBA = Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Sdk.Framework;
 using Prirorio.Office.SmallBusinessAccounting;
 using Prirorio.Sdk.Data;
 using Prirorio.Sdk.Data.Definitions;
@@ -92,13 +91,13 @@ namespace Prirorio.Sdk
       {
          get {
             object val = Shell.GetPropertyValue("Class", typeof(PrirorioDeductionClass));
-            // A missing or non-enum stored value reads as Other_CLASS, so callers cannot tell
+            // A missing or non-enum stored value reads as None, so callers cannot tell
             // unset from Other.
             if (val is PrirorioDeductionClass)
                return (PrirorioDeductionClass) val;
             else
                //default
-               return PrirorioDeductionClass.Other_CLASS;
+               return PrirorioDeductionClass.None;
          }
 
          internal set {

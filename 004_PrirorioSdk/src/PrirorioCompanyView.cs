@@ -3,7 +3,6 @@ using System.Data;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk.Data.CompanyEmployee;
 using Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Office.Shared;
 
 namespace Prirorio.Sdk
 {
@@ -106,7 +105,7 @@ namespace Prirorio.Sdk
                 
             else
             {
-                company.PayrollServiceTier = PrirorioPayrollServiceTier.NoServiceTierDefined;
+                company.PayrollServiceTier = PrirorioPayrollServiceTier.Unknown;
             }
 
             // A single Save covers both a new and an existing company.

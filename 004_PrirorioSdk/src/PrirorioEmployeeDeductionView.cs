@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlTypes;
 using Prirorio.Office.SmallBusinessAccounting;
 using Prirorio.Sdk.Data.Definitions;
-using Prirorio.Sdk.Fault;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 
 namespace Prirorio.Sdk

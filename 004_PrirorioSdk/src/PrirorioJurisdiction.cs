@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
-using Prirorio.Sdk.Properties;
 
 namespace Prirorio.Sdk
 {

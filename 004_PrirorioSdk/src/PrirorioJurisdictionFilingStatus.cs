@@ -1,7 +1,6 @@
 namespace Prirorio.Sdk
 {
     using Prirorio.Sdk.Data.Definitions;
-    using Prirorio.Sdk.Data.Types;
     using Microsoft.BusinessSolutions.SmallBusinessAccounting;
     using Prirorio.Office.SmallBusinessAccounting;
 
@@ -10,6 +9,8 @@ namespace Prirorio.Sdk
 	GenerateUpdate = true, 
 	GenerateDelete = true, 
 	GenerateRetrieve = true,
+	CreatePostSaveSproc = true,
+	EnumTypes = new object[]{10013},
 	ViewType = typeof(PrirorioJurisdictionFilingStatusView))]
 	[Sql]
 	
@@ -22,6 +23,12 @@ namespace Prirorio.Sdk
 
 		internal PrirorioJurisdictionFilingStatus()
         {}
+
+		public IPrirorioJurisdiction Jurisdiction
+		{
+			// Throws InvalidCastException if the owner entity is not an IPrirorioJurisdiction.
+			get { return (IPrirorioJurisdiction)base.ChildView.OwnerEntity; }
+		}
 
 		public int JurisdictionFilingStatusID
 		{

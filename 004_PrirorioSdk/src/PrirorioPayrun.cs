@@ -4,11 +4,8 @@ using System.Security.Permissions;
 
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using SBAAPI = Microsoft.BusinessSolutions.SmallBusinessAccounting;
-using Microsoft.BusinessSolutions.AccountingAPI.Security;
 
 using Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Utility.Logger;
-using SBAAPIProxy = Microsoft.BusinessSolutions.SmallBusinessAccounting.APIProxy;
 
 namespace Prirorio.Sdk
 {

@@ -216,9 +216,9 @@ namespace Prirorio.Sdk
 			get 
 			{ 
 				object val = this.Shell.GetPropertyValue( "AccountType", typeof( object ));
-				// An empty column reads as PrirorioBankAccountType.Unknown.
+				// An empty column reads as PrirorioBankAccountType.None.
 				if( val is PrirorioBankAccountType ) return (PrirorioBankAccountType)val;
-				return PrirorioBankAccountType.Unknown;
+				return PrirorioBankAccountType.None;
 			}
 			internal set { this.Shell.SetPropertyValue( "AccountType", value ); }
 		}

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlTypes;
-using Prirorio.Office;
 using Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Sdk.Data.Employee;
 using Prirorio.Sdk.Data.Payrun;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 
@@ -59,7 +57,7 @@ namespace Prirorio.Sdk
 					PrirorioPayrunDisbursementLine line = (PrirorioPayrunDisbursementLine) 
 							this.CreateChildEntity();
 
-					line.LineType = PrirorioPayrunDisbursementLineType.Check;
+					line.LineType = PrirorioPayrunDisbursementLineType.CheckLine;
 					line.CheckNumber = check.CheckNumber;
 
 					// ClearedDate is set only when the source marks it as specified, so an
@@ -90,7 +88,7 @@ namespace Prirorio.Sdk
 
 					// Deposit lines carry bank routing and account details but no Bank or
 					// CheckNumber. Check lines carry neither routing nor account details.
-					line.LineType = PrirorioPayrunDisbursementLineType.Deposit;
+					line.LineType = PrirorioPayrunDisbursementLineType.DepositLine;
 					line.SequenceNumber = deposit.SequenceNumber;
 					line.TransitNumber = deposit.TransitNumber;
 					line.AccountNumber = deposit.AccountNumber;

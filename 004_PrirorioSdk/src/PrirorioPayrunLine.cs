@@ -2,7 +2,6 @@ using System.Data.SqlTypes;
 using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk.Diagnostics;
-using Prirorio.Pay.Common.Definitions;
 
 namespace Prirorio.Sdk
 {

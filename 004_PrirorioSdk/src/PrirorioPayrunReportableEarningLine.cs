@@ -2,10 +2,7 @@ using System;
 using System.Data.SqlTypes;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Office.SmallBusinessAccounting;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Plugins.ResourceUi.Entity;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Plugins.ResourceUi.Service;
 using System.Windows.Forms;
-using Prirorio.Sdk.Resources;
 
 namespace Prirorio.Sdk
 {

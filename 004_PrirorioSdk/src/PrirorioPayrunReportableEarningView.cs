@@ -6,19 +6,8 @@ using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk.Data;
 using Prirorio.Sdk.Data.Payrun;
-using Prirorio.Sdk.Events;
-using Prirorio.Sdk.Exceptions;
-using Prirorio.Sdk.Resources;
-using Prirorio.Sdk.Service;
-using Prirorio.Sdk.Service.BusinessObjects;
-using Prirorio.Sdk.Service.BusinessObjects.PayrollInstance;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEntity;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEmployee;
 
 using Prirorio.Sdk.Synchronization;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Messaging;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Properties;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Security;
 
 
 namespace Prirorio.Sdk
@@ -87,7 +76,7 @@ namespace Prirorio.Sdk
 					// payroll instance's views, so those views must be loaded before this runs.
 					reportableEarningLine.EarningsTaxability		= ((PrirorioEarningsTaxabilityView)payrollInstance.EarningTaxabilities).GetEarningTaxability(reportableEarning.EarnTaxabCode);
 					reportableEarningLine.Jurisdiction				= ((PrirorioJurisdictionView)payrollInstance.Jurisdictions).GetJurisdiction(reportableEarning.JurisCode);
-					reportableEarningLine.LineType					= PrirorioPayrunTaxabilityLineType.Earning;
+					reportableEarningLine.LineType					= PrirorioPayrunTaxabilityLineType.ReportableEarning;
 					reportableEarningLine.TaxType					= ((PrirorioTaxTypeView)payrollInstance.TaxTypes).GetTaxType(reportableEarning.TaxTypeCode);
 				}
 			}

@@ -4,7 +4,6 @@ using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using System.Data;
 using Prirorio.Sdk.Data.Payrun;
-using Prirorio.Pay.Common.Definitions;
 
 namespace Prirorio.Sdk
 {

@@ -4,7 +4,6 @@ using System.Data.SqlTypes;
 using MBS = Microsoft.BusinessSolutions;
 
 using SBA = Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Sdk.Framework;
 using Prirorio.Office.SmallBusinessAccounting;
 using Prirorio.Sdk.Data;
 using Prirorio.Sdk.Data.Definitions;

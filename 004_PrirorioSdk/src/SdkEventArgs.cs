@@ -1,5 +1,4 @@
 using System.Net;
-using Prirorio.Sdk.Services;
 
 namespace Prirorio.Sdk {
 	/// <summary>

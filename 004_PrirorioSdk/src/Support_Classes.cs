@@ -7,7 +7,6 @@ using System.Text;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Xml.Serialization;
-using SBA.AxInterop.SHDocVw;
 using mshtml;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
@@ -15,15 +14,7 @@ using System.Runtime.InteropServices;
 using Prirorio.Sdk.Data.Definitions;
 using Prirorio.Office.SmallBusinessAccounting;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.IDomainObjects;
 
-using BasePay = Prirorio.Office.SmallBusinessAccounting.PrirorioBasePay;
-using CommissionPay = Prirorio.Office.SmallBusinessAccounting.PrirorioCommissionPay;
-using GrossPay = Prirorio.Office.SmallBusinessAccounting.PrirorioGrossPay;
-using HourlyOrSalariedPay = Prirorio.Office.SmallBusinessAccounting.PrirorioHourlyOrSalariedPay;
-using NetPay = Prirorio.Office.SmallBusinessAccounting.PrirorioNetPay;
-using PerPiecePay = Prirorio.Office.SmallBusinessAccounting.PrirorioPerPiecePay;
-using TipsPay = Prirorio.Office.SmallBusinessAccounting.PrirorioTipsPay;
 
 
 namespace Prirorio.Sdk

@@ -1,10 +1,4 @@
 using System;
-using Prirorio.Sdk.Service;
-using Prirorio.Sdk.Service.BusinessObjects;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEmployee;
-using Prirorio.Sdk.Service.BusinessObjects.CompanyEntity;
-using Prirorio.Sdk.Service.BusinessObjects.PayrollInstance;
-using Microsoft.BusinessSolutions.SmallBusinessAccounting.Properties;
 
 namespace Prirorio.Sdk.Data{
     /// <summary>

@@ -176,10 +176,13 @@ namespace Prirorio.Sdk.Diagnostics
 
 		private static void PrivateLog(TraceLevel level, string message, params object[] args)
 		{
-			// The arguments are formatted first, and the resulting text is then passed back
-			// through message lookup as a key.
-			string stamp = Messages.GetMessage(message, args);
-			PrivateLog(level, stamp);
+			// Messages above the switch level are dropped; otherwise the message text is looked
+			// up and its arguments are filled in.
+			if ( _switch.Level >= level )
+			{
+				string stamp = Messages.GetMessage(message, args);
+				PrivateLog(stamp);
+			}
 		}
 
 		#region Critical Messages

@@ -1,10 +1,7 @@
 using System;
 using System.Timers;
 using System.Runtime.InteropServices;
-using Prirorio.Office.Security;
 using Prirorio.Office.SmallBusinessAccounting;
-using Prirorio.Office.Shared;
-using Prirorio.Office.Security.Payroll;
 
 namespace Prirorio.Sdk.Security {
 	/// <summary>

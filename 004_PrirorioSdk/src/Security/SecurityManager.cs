@@ -5,7 +5,6 @@ using System.Web;
 
 using Prirorio.Sdk;
 using Prirorio.Sdk.Diagnostics;
-using Prirorio.Payroll.Properties;
 
 namespace Prirorio.Sdk.Security
 {
@@ -112,7 +111,7 @@ namespace Prirorio.Sdk.Security
 
 			// This stays the reported error if the wait ends without reaching the payroll home
 			// page and no later step chooses a more specific one.
-			_error = PayrollExceptionType.LoginBrowserError;
+			_error = PayrollExceptionType.LoginError;
 
 			switch (_state)
 			{
@@ -154,7 +153,7 @@ namespace Prirorio.Sdk.Security
 							// user name or password was rejected.
 							if (IsPassportLoginPage(uri))
 							{
-								_error = PayrollExceptionType.InvalidDotNETCredentials;
+								_error = PayrollExceptionType.InvalidPassportCredentials;
 							}
 							else
 							{
@@ -224,10 +223,10 @@ namespace Prirorio.Sdk.Security
 					switch (_state)
 					{
 						case LoginState.PassportLoginSubmitted:
-							_error = PayrollExceptionType.InvalidDotNETCredentials;
+							_error = PayrollExceptionType.InvalidPassportCredentials;
 							break;
 						case LoginState.PayrollLoginSubmitted:
-							_error = PayrollExceptionType.InvalidPayrollPin;
+							_error = PayrollExceptionType.InvalidPayrollCredentials;
 							break;
 						default:
 							break;
@@ -315,16 +314,11 @@ namespace Prirorio.Sdk.Security
 					case PayrollExceptionType.LoginTimeout:
 						throw new PayrollException(_error, Messages.GetMessage(_error.ToString()), _error.ToString());
 
-					case PayrollExceptionType.LoginBrowserError:
+					case PayrollExceptionType.LoginError:
 						throw new PayrollException(_error, Messages.GetMessage(_error.ToString()), _loginUri.ToString());
 
-					case PayrollExceptionType.InvalidDotNETCredentials:
-					case PayrollExceptionType.InvalidPayrollPin:
-					case PayrollExceptionType.BrowserPopupEncountered:
-					case PayrollExceptionType.ClientVersionSelectionRequired:
-					case PayrollExceptionType.MessageBoxEncountered:
-					case PayrollExceptionType.UsageErrorRetryExceeded:
-					case PayrollExceptionType.SecurityExceptionBadCredentials:
+					case PayrollExceptionType.InvalidPassportCredentials:
+					case PayrollExceptionType.InvalidPayrollCredentials:
 						throw new PayrollException(_error, Messages.GetMessage(_error.ToString()));
 
 					default:

@@ -179,7 +179,7 @@ namespace Prirorio.Sdk.Synchronization
                 // Each employee record is matched to an already stored employee by its sync GUID,
                 // so company and employee data must be loaded before definitions that reference
                 // those employees.
-                foreach( Employee employeedata in data.EmployeeItems.EmployeeList )
+                foreach( Prirorio.Sdk.Data.Definitions.Employee employeedata in data.EmployeeItems.EmployeeList )
                 {
                     // new Guid throws FormatException if EmployeeGuid is null or not a valid GUID
                     // string, which ends the loop with earlier employees already saved.

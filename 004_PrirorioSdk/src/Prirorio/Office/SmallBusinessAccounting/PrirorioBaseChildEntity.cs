@@ -1,6 +1,5 @@
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 
-using Prirorio.Office.SmallBusinessAccounting.Utility;
 using Prirorio.Sdk;
 
 namespace Prirorio.Office.SmallBusinessAccounting

@@ -3,7 +3,6 @@ using System.Resources;
 
 using Prirorio.Sdk;
 using Prirorio.Sdk.Diagnostics;
-using Prirorio.Sdk.Fault;
 
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 

@@ -1,0 +1,44 @@
+// Stand-in for the Windows-only browser control's COM wrappers (namespace HtmlInterop), written from the
+// project's caller, Security/PayrollServiceForm.cs. Plain interfaces: the form implements IDocHostUIHandler
+// explicitly with exactly these 15 members; the document accepts it through ICustomDoc and never calls it.
+using System;
+
+namespace HtmlInterop
+{
+    public interface ICustomDoc
+    {
+        void SetUIHandler(IDocHostUIHandler pUIHandler);
+    }
+
+    public interface IDocHostUIHandler
+    {
+        void ShowContextMenu(uint dwID, ref tagPOINT ppt, object pcmdtReserved, object pdispReserved);
+        void GetHostInfo(ref _DOCHOSTUIINFO pInfo);
+        void ShowUI(uint dwID, IOleInPlaceActiveObject pActiveObject, IOleCommandTarget pCommandTarget,
+                    IOleInPlaceFrame pFrame, IOleInPlaceUIWindow pDoc);
+        void HideUI();
+        void UpdateUI();
+        void EnableModeless(int fEnable);
+        void OnDocWindowActivate(int fActivate);
+        void OnFrameWindowActivate(int fActivate);
+        void ResizeBorder(ref tagRECT prcBorder, IOleInPlaceUIWindow pUIWindow, int fRameWindow);
+        void TranslateAccelerator(ref tagMSG lpmsg, ref Guid pguidCmdGroup, uint nCmdID);
+        void GetOptionKeyPath(out string pchKey, uint dw);
+        void GetDropTarget(IDropTarget pDropTarget, out IDropTarget ppDropTarget);
+        void GetExternal(out object ppDispatch);
+        void TranslateUrl(uint dwTranslate, ref ushort pchURLIn, IntPtr ppchURLOut);
+        void FilterDataObject(IDataObject pDO, out IDataObject ppDORet);
+    }
+
+    // Supporting types, present only for the signatures above.
+    public interface IDataObject { }
+    public interface IDropTarget { }
+    public interface IOleInPlaceUIWindow { }
+    public interface IOleInPlaceActiveObject { }
+    public interface IOleCommandTarget { }
+    public interface IOleInPlaceFrame { }
+    public struct _DOCHOSTUIINFO { }
+    public struct tagRECT { }
+    public struct tagPOINT { }
+    public struct tagMSG { }
+}
