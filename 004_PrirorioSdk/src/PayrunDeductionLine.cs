@@ -177,11 +177,11 @@ namespace Prirorio.Sdk
 			{
 				object val = this.Shell.GetPropertyValue("EmployeeDeductionID", typeof(Object));
 
-				// Only an Int32 ID is resolved, through the employee's deductions; a null column
+				// The employee deduction is stored as the entity the setter was given; a null column
 				// returns null.
-				if (val is Int32) 
+				if (val is IPrirorioEmployeeDeduction) 
 				{
-					return ((IBaseView)this.SummaryLine.Employee.Deductions).GetByPrimaryKey((Int32)val) as IPrirorioEmployeeDeduction;
+					return (IPrirorioEmployeeDeduction)val;
 				}
 				else 
 				{
@@ -269,6 +269,7 @@ namespace Prirorio.Sdk
 			if (parent is PrirorioPayrunSummaryLine)
 			{
 				glTransLine.LineType = PrirorioGLLineType.NetPay;
+				((PrirorioPayrunSummaryLine)parent).GLNetPay = glTransLine;
 			}
 			else if (parent is PrirorioPayrunDeductionLine)
 			{

@@ -148,7 +148,7 @@ System.DBNull) {
 		{
 			get
 			{
-				object validTo = (System.Data.SqlTypes.SqlDateTime) this.Shell.GetPropertyValue("ValidTo", typeof(SqlDateTime));
+				object validTo = this.Shell.GetPropertyValue("ValidTo", typeof(SqlDateTime));
 				
 				if (validTo is System.DBNull)
 				{

@@ -143,15 +143,14 @@ namespace Prirorio.Sdk
 		[Field(IsNotNull=false)]
 		public IPrirorioJurisdictionFilingStatus FilingStatus
 		{
-			// Only an int FilingStatusID is resolved; any other stored value, such as a null,
-			// yields null. The lookup goes through Jurisdiction, so JurisdictionID must be set.
+			// The filing status is stored as the entity the setter was given; any other stored
+			// value, such as a null, yields null.
 			get
 			{
 				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("FilingStatusID", typeof(object));
-				if (result is int)
+				if (result is IPrirorioJurisdictionFilingStatus)
 				{
-					int filingStatusID = (int)result;
-					return Jurisdiction.FilingStatuses.GetJurisdictionFilingStatus(filingStatusID);
+					return (IPrirorioJurisdictionFilingStatus)result;
 				}
 
 				return null;

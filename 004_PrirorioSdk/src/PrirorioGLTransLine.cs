@@ -49,7 +49,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (IPrirorioPayrunSummaryLine)this.ChildView.OwnerEntity;
+                return this.ChildView.OwnerEntity as IPrirorioPayrunSummaryLine;
             }
         }
 

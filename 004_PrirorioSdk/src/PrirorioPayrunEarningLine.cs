@@ -255,15 +255,12 @@ namespace Prirorio.Sdk
         {
             get
             {
-                // Read as object because the column may be null; only an int is resolved to a
-                // company earning.
+                // Read as object because the column may be null; the company earning is stored as
+                // the entity the setter was given.
                 Object o = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("CompanyEarningID", typeof(Object));
-                if (o is int)
+                if (o is IPrirorioCompanyEarning)
                 {
-                    int tmp = (int)o;
-                    // Resolved through the employee's company, so the identifier must belong to
-                    // that company's earnings.
-                    return this.SummaryLine.Employee.Company.Earnings.GetCompanyEarning(tmp);
+                    return (IPrirorioCompanyEarning)o;
                 }
                 else
                 {

@@ -261,8 +261,8 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				// Only the key is kept. A null value throws here, and the key must be an int.
-				this.GLNetPayID = (int)value.PrimaryKey();
+				// The line is kept as the entity, so GLNetPayID reads back its key once it is saved.
+				Shell.SetPropertyValue("GLNetPayID", value);
 			}
 		}
 

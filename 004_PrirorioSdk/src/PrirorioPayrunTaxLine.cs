@@ -280,11 +280,10 @@ namespace Prirorio.Sdk
             object val = Shell.GetPropertyValue("CompanyTaxID",
                typeof(object));
 
-            // Stored as an int id and resolved through the employee's company taxes on each read.
-            if (val is int)
+            // Stored as the company tax entity the setter was given.
+            if (val is IPrirorioCompanyTax)
             {
-               int id = (int)val;
-               return this.SummaryLine.Employee.Company.Taxes.GetCompanyTax(id);
+               return (IPrirorioCompanyTax)val;
             }
             else
                return null;

@@ -155,7 +155,7 @@ namespace Prirorio.Sdk
 			if (filingStatus == null)
 			{
 				query = string.Format(
-					"ExternalChildEntityID = {0} And JurisdictionID = {1} And FilingStatusID Is Null And ValidFrom <= '{2}' And (ValidTo Is Null Or ValidTo >= '{2}')",
+					"ExternalOwnerEntityID = {0} And JurisdictionID = {1} And FilingStatusID Is Null And ValidFrom <= '{2}' And (ValidTo Is Null Or ValidTo >= '{2}')",
 					employee.EmployeeID,
 					((IPrirorioBaseEntity)jurisdiction).PrimaryKey(),
 					Utility.FormatDateForSelect(effectiveDate));
@@ -163,7 +163,7 @@ namespace Prirorio.Sdk
 			else
 			{
 				query = string.Format(
-				"ExternalChildEntityID = {0} And JurisdictionID = {1} And FilingStatusID = {2} And ValidFrom <= '{3}' And (ValidTo Is Null Or ValidTo >= '{3}')",
+				"ExternalOwnerEntityID = {0} And JurisdictionID = {1} And FilingStatusID = {2} And ValidFrom <= '{3}' And (ValidTo Is Null Or ValidTo >= '{3}')",
 				employee.EmployeeID,
 				((IPrirorioBaseEntity)jurisdiction).PrimaryKey(),
 				((IPrirorioBaseEntity)filingStatus).PrimaryKey(),
