@@ -13,22 +13,13 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         internal readonly EntityShell HostShell;
 
         /// <summary>An entity not yet attached to a company; the host attaches it.</summary>
-        protected ExternalMasterEntityBase()
-        {
-            HostShell = new EntityShell(this);
-        }
+        protected ExternalMasterEntityBase() { HostShell = new EntityShell(this); }
 
         /// <summary>A new entity of the view's company, unsaved until Save.</summary>
-        protected ExternalMasterEntityBase(IExternalMasterViewV2 view) : this()
-        {
-            StoreOf(view).Attach(HostShell);
-        }
+        protected ExternalMasterEntityBase(IExternalMasterViewV2 view) : this() { StoreOf(view).Attach(HostShell); }
 
         /// <summary>The stored entity with this key.</summary>
-        protected ExternalMasterEntityBase(IExternalMasterViewV2 view, int entityId) : this()
-        {
-            StoreOf(view).Load(HostShell, entityId);
-        }
+        protected ExternalMasterEntityBase(IExternalMasterViewV2 view, int entityId) : this() { StoreOf(view).Load(HostShell, entityId); }
 
         /// <summary>The stored entity with this Guid, or a new one that will carry it.</summary>
         protected ExternalMasterEntityBase(IExternalMasterViewV2 view, Guid guid) : this()
@@ -75,16 +66,10 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         private ExternalChildViewBase _childView;
 
         /// <summary>An entity not yet attached to a view; the host attaches it.</summary>
-        protected ExternalChildEntityBase()
-        {
-            HostShell = new EntityShell(this);
-        }
+        protected ExternalChildEntityBase() { HostShell = new EntityShell(this); }
 
         /// <summary>A new entity of the view's owner, unsaved until the owner is saved.</summary>
-        protected ExternalChildEntityBase(ExternalChildViewBase childView) : this()
-        {
-            AttachTo(childView);
-        }
+        protected ExternalChildEntityBase(ExternalChildViewBase childView) : this() { AttachTo(childView); }
 
         internal void AttachTo(ExternalChildViewBase childView)
         {
@@ -115,9 +100,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         internal readonly EntityStore HostStore;
         private DataView _view;
 
-        protected ExternalMasterViewBase()
-        {
-        }
+        protected ExternalMasterViewBase() { }
 
         protected ExternalMasterViewBase(ISmallBusinessInstanceV2 instance, Type entityType)
         {
@@ -153,9 +136,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         private int _seenVersion = -1;
         private int _seenOwnerKey = -1;
 
-        protected ExternalChildViewBase()
-        {
-        }
+        protected ExternalChildViewBase() { }
 
         protected ExternalChildViewBase(IBaseEntity ownerEntity, Type childEntityType)
         {

@@ -124,7 +124,8 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
                 row[OwnerKeyColumn] = shell.Owner == null ? 0 : shell.Owner.Key;
             foreach (KeyValuePair<string, object> value in shell.Values)
             {
-                DataColumn column = Table.Columns[value.Key] ?? Table.Columns.Add(value.Key, ColumnTypeOfValue(value.Value));
+                DataColumn column = Table.Columns[value.Key] ?? Table.Columns.Add(value.Key, value.Value == null || value.Value == DBNull.Value ? typeof(object)
+                    : ColumnTypeOf(value.Value.GetType()) ?? (EntityShell.Of(value.Value) != null ? typeof(int) : typeof(object)));
                 try
                 {
                     row[column] = ToCell(value.Value, column.DataType);
@@ -161,13 +162,6 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             return null;
         }
 
-        private static Type ColumnTypeOfValue(object value)
-        {
-            if (value == null || value == DBNull.Value)
-                return typeof(object);
-            return ColumnTypeOf(value.GetType()) ?? (EntityShell.Of(value) != null ? typeof(int) : typeof(object));
-        }
-
         /// <summary>A shell value as a cell: an entity as its key, SqlDateTime as DateTime, SqlDateTime.Null as DBNull.</summary>
         private static object ToCell(object value, Type columnType)
         {
@@ -191,10 +185,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
-        internal EntityShell(object entity)
-        {
-            Entity = entity;
-        }
+        internal EntityShell(object entity) { Entity = entity; }
 
         internal object Entity { get; private set; }
         internal EntityStore Store { get; set; }
@@ -217,12 +208,10 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             return entity is ExternalChildEntityBase ? ((ExternalChildEntityBase)entity).HostShell : null;
         }
 
-        private static bool IsKeyName(string name)
+        private static readonly HashSet<string> KeyNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            return string.Equals(name, EntityStore.MasterKeyColumn, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(name, EntityStore.ChildKeyColumn, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(name, EntityStore.OwnerKeyColumn, StringComparison.OrdinalIgnoreCase);
-        }
+            EntityStore.MasterKeyColumn, EntityStore.ChildKeyColumn, EntityStore.OwnerKeyColumn
+        };
 
         /// <summary>A stored value as the requested type; the host's key columns read as ints.</summary>
         public object GetPropertyValue(string name, Type type)
@@ -230,7 +219,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             object raw;
             if (string.Equals(name, EntityStore.OwnerKeyColumn, StringComparison.OrdinalIgnoreCase))
                 raw = Owner == null ? 0 : Owner.Key;
-            else if (IsKeyName(name))
+            else if (KeyNames.Contains(name))
                 raw = Key;
             else if (!_values.TryGetValue(name, out raw))
                 raw = null;
@@ -240,7 +229,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         /// <summary>Stores the value as given. The host's key columns are its own and are not written.</summary>
         public void SetPropertyValue(string name, object value)
         {
-            if (IsKeyName(name) || IsDeleted)
+            if (KeyNames.Contains(name) || IsDeleted)
                 return;
             _values[name] = value;
             IsDirty = true;
@@ -251,14 +240,18 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         {
             if (Instance == null)
                 throw new InvalidOperationException("The entity is not attached to a company.");
-            Type childType = SmallBusinessInstance.EntityTypeOfView(viewType);
             object view = Reflect.Find(viewType, Entity) != null ? Reflect.Create(viewType, Entity) : null;
-            if (view == null && childType == null)
-                throw new ArgumentException("No entity type has the view " + viewType.FullName, "viewType");
-            view = view ?? Reflect.Create(viewType, Entity, childType);
             ExternalChildViewBase childView = view as ExternalChildViewBase;
-            if (childView != null && !childView.IsBound && childType != null)
-                childView.Bind(Instance.StoreFor(childType), this);
+            if (childView == null || !childView.IsBound)
+            {
+                Type childType = SmallBusinessInstance.EntityTypeOfView(viewType);
+                if (childType == null)
+                    throw new ArgumentException("No entity type has the view " + viewType.FullName, "viewType");
+                view = view ?? Reflect.Create(viewType, Entity, childType);
+                childView = view as ExternalChildViewBase;
+                if (childView != null && !childView.IsBound)
+                    childView.Bind(Instance.StoreFor(childType), this);
+            }
             return view;
         }
 
@@ -279,14 +272,6 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
                 return ((SqlDateTime)raw).IsNull ? default(DateTime) : ((SqlDateTime)raw).Value;
             if (type.IsEnum)
                 return Enum.ToObject(type, Convert.ToInt64(raw, CultureInfo.InvariantCulture));
-            if (raw is int && !type.IsValueType && Instance != null)
-            {
-                // A reference kept as its key, read as the entity.
-                foreach (EntityStore store in Instance.Stores)
-                    if (type.IsAssignableFrom(store.EntityType) && store.Find((int)raw) != null)
-                        return store.Find((int)raw).Entity;
-                return null;
-            }
             if (type == typeof(Guid) && raw is string)
                 return new Guid((string)raw);
             if (raw is IConvertible && typeof(IConvertible).IsAssignableFrom(type))

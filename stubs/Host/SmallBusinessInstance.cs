@@ -9,9 +9,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
-using System.Text.RegularExpressions;
 using Microsoft.Win32;
 
 namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
@@ -106,8 +106,6 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             return store;
         }
 
-        internal IEnumerable<EntityStore> Stores => _stores.Values;
-
         /// <summary>Keys are unique across all entity types of the company, so an owner key names one entity.</summary>
         internal int NextKey() => ++_lastKey;
 
@@ -120,11 +118,16 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         /// <summary>The entity type whose [Entity].ViewType is the view type.</summary>
         internal static Type EntityTypeOfView(Type viewType)
         {
-            foreach (Type type in Reflect.TypesOf(viewType.Assembly))
-                if (ViewTypeOf(type) == viewType)
-                    return type;
-            return null;
+            lock (EntityTypesOfViews)
+            {
+                Type found;
+                if (!EntityTypesOfViews.TryGetValue(viewType, out found))
+                    EntityTypesOfViews[viewType] = found = Array.Find(Reflect.TypesOf(viewType.Assembly), type => ViewTypeOf(type) == viewType);
+                return found;
+            }
         }
+
+        private static readonly Dictionary<Type, Type> EntityTypesOfViews = new Dictionary<Type, Type>();
 
         #endregion
 
@@ -146,25 +149,25 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             return _extensions.Find(type.IsInstanceOfType);
         }
 
-        /// <summary>The extension classes of the loaded assemblies and of the application folder's assemblies that use the host.</summary>
+        /// <summary>The extension classes in the assemblies that use the host: those loaded, and those in the application folder.</summary>
         private static List<Type> FindExtensionTypes()
         {
-            string hostName = typeof(SmallBusinessInstance).Assembly.GetName().Name;
-            Dictionary<string, Assembly> assemblies = new Dictionary<string, Assembly>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, Assembly> addIns = new Dictionary<string, Assembly>(StringComparer.OrdinalIgnoreCase);
+            HashSet<string> loaded = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-                assemblies[assembly.GetName().Name] = assembly;
+            {
+                loaded.Add(assembly.GetName().Name);
+                if (UsesHost(assembly))
+                    addIns[assembly.GetName().Name] = assembly;
+            }
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            List<string> files = new List<string>(Directory.GetFiles(folder, "*.dll"));
-            files.AddRange(Directory.GetFiles(folder, "*.exe"));
-            foreach (string file in files)
+            foreach (string file in Directory.GetFiles(folder, "*.dll").Concat(Directory.GetFiles(folder, "*.exe")))
             {
                 try
                 {
                     string name = AssemblyName.GetAssemblyName(file).Name;
-                    if (!assemblies.ContainsKey(name))
-                        foreach (AssemblyName reference in Assembly.ReflectionOnlyLoadFrom(file).GetReferencedAssemblies())
-                            if (reference.Name == hostName)
-                                assemblies[name] = Assembly.LoadFrom(file);
+                    if (!loaded.Contains(name) && UsesHost(Assembly.ReflectionOnlyLoadFrom(file)))
+                        addIns[name] = Assembly.LoadFrom(file);
                 }
                 catch (Exception)
                 {
@@ -172,7 +175,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
                 }
             }
             List<Type> found = new List<Type>();
-            foreach (Assembly assembly in assemblies.Values)
+            foreach (Assembly assembly in addIns.Values)
                 foreach (Type type in Reflect.TypesOf(assembly))
                 {
                     ExtensionAttribute extension = (ExtensionAttribute)Attribute.GetCustomAttribute(type, typeof(ExtensionAttribute), false);
@@ -180,6 +183,19 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
                         found.Add(type);
                 }
             return found;
+        }
+
+        private static bool UsesHost(Assembly assembly)
+        {
+            string hostName = typeof(SmallBusinessInstance).Assembly.GetName().Name;
+            try
+            {
+                return assembly.GetReferencedAssemblies().Any(reference => reference.Name == hostName);
+            }
+            catch (Exception)
+            {
+                return false; // A dynamic assembly, which has no references to read.
+            }
         }
 
         #endregion
@@ -247,8 +263,7 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         /// <summary>
         /// Runs the scripts of an add-in's schema resource against a company. There is no database:
         /// the scripts (each string entry of the resource set) are read, and the payroll component
-        /// is recorded as installed in that company with its schema version, the script names and
-        /// the tables the scripts create.
+        /// is recorded as installed in that company, with its schema version and the script names.
         /// </summary>
         public void CreateExternalComponentSchema(string companyName, string serverName, ResourceManager resourceManager)
         {
@@ -261,15 +276,10 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
                     byName[(string)entries.Key] = (string)entries.Value;
             if (byName.Count == 0)
                 throw new InvalidOperationException("The resource " + resourceManager.BaseName + " holds no scripts.");
-            List<string> tables = new List<string>();
-            foreach (string script in byName.Values)
-                foreach (Match match in Regex.Matches(script, @"CREATE\s+TABLE\s+([\w.\[\]""]+)", RegexOptions.IgnoreCase))
-                    tables.Add(match.Groups[1].Value);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ComponentKeyPath(companyName, serverName, PayrollComponentGuid)))
             {
                 key.SetValue("SchemaVersion", PayrollComponentSchemaVersion, RegistryValueKind.DWord);
                 key.SetValue("Scripts", new List<string>(byName.Keys).ToArray(), RegistryValueKind.MultiString);
-                key.SetValue("Tables", tables.ToArray(), RegistryValueKind.MultiString);
             }
         }
 
