@@ -45,7 +45,9 @@ namespace Prirorio.Sdk
         private Dictionary<String, IPrirorioBaseView> _viewCache;
         private bool _useCompression = true;
         
-        private readonly System.Threading.AutoResetEvent _syncEvent = new System.Threading.AutoResetEvent(true);
+        // A semaphore counts its signals, so the worker's signal and the completed event's signal
+        // are never merged into one, which would leave the gate closed.
+        private readonly System.Threading.Semaphore _syncEvent = new System.Threading.Semaphore(1, int.MaxValue);
         private System.ComponentModel.BackgroundWorker _syncThread = new System.ComponentModel.BackgroundWorker();
         private System.ComponentModel.RunWorkerCompletedEventArgs _syncResult;
         private ISmallBusinessInstance _sbaInstance;
@@ -358,7 +360,7 @@ namespace Prirorio.Sdk
         internal void SynchronizeInternalComplete(object o, System.ComponentModel.RunWorkerCompletedEventArgs args)
         {
             _syncResult = args;
-            _syncEvent.Set();
+            _syncEvent.Release();
         }
 
         /// <summary>
