@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk;
 using Xunit;
 
@@ -11,7 +12,19 @@ namespace Tests
     {
         public sealed class Synchronized
         {
-            public readonly IPrirorioPayrollInstance Payroll = Tests.Payroll.SynchronizedOffline();
+            public readonly IPrirorioPayrollInstance Payroll;
+
+            public Synchronized()
+            {
+                // The host's company file holds the accounts that the postings name (keys 1 and 2)
+                // and an employee account for Ann Lee only.
+                SmallBusinessInstance sba = Tests.Payroll.OpenCompany();
+                sba.AddFinancialAccount("Payroll checking");
+                sba.AddFinancialAccount("Wages expense");
+                sba.AddEmployeeAccount("Ann Lee", AnnLee.ToString("B"));
+                Payroll = Tests.Payroll.Extension(sba);
+                ((IPrirorioPayrollInstanceInternal)Payroll).Synchronize(SynchronizationMode.OfflineTestDataOnly);
+            }
         }
 
         private static readonly Guid AnnLee = new Guid("8c3f1d2e-6a7b-4c5d-8e9f-102132435401");
@@ -81,6 +94,9 @@ namespace Tests
 
             IPrirorioPayrunSummaryLine line = ann.PayrunSummarys.GetPayrunSummaryLine(Payroll.Rows(ann.PayrunSummarys).Single());
             Assert.Equal("PE-2024-01-E1", line.PayrunEntryCode);
+
+            Assert.Equal("Ann Lee", ann.GetEmployeeAccount().Name);
+            Assert.Null(_payroll.Employees.GetEmployee(Payroll.Rows(_payroll.Employees).Single(r => _payroll.Employees.GetEmployee(r).EmployeeGuid != AnnLee)).GetEmployeeAccount());
         }
 
         [Fact]
@@ -102,6 +118,7 @@ namespace Tests
             IPrirorioGLTransLine wages = earning.GLTransactions.GetGLTransLine(Payroll.Rows(earning.GLTransactions).Single());
             Assert.Equal(1600.00M, wages.Debit);
             Assert.Same(payrun, ((PrirorioGLTransLine)wages).Payrun);
+            Assert.Equal("Wages expense", ((IPrirorioPayrunAccount)wages).FinancialAccount.Name);
 
             IPrirorioPayrunDeductionLine deduction = line.Deductions.GetPayrunDeductionLine(Payroll.Rows(line.Deductions).Single());
             Assert.Equal(80.00M, deduction.Amount);

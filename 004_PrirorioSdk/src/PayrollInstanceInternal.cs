@@ -163,8 +163,8 @@ namespace Prirorio.Sdk
                 _syncResult = null;
                 _syncThread.RunWorkerAsync(mode);
 
-                // This second wait on the same event is how the caller blocks until the worker
-                // finishes: the worker's completion sets the event, and this wait consumes that
+                // This second wait on the same semaphore is how the caller blocks until the worker
+                // finishes: the worker's completion releases the semaphore, and this wait takes that
                 // signal.
                 if (!_syncEvent.WaitOne(this.SynchronizationTimeout, false))
                 {
@@ -178,8 +178,8 @@ namespace Prirorio.Sdk
                         Messages.GetMessage("SynchronizeTimedOut", this.SynchronizationTimeout.TotalSeconds.ToString()));
                 }
 
-                // _syncResult was cleared before the worker started, and the event is set only
-                // after it is assigned, so it is filled in by the time a successful wait returns.
+                // _syncResult was cleared before the worker started, and the semaphore is released
+                // only after it is assigned, so it is filled in by the time a successful wait returns.
                 if (null != _syncResult.Error)
                 {
                     Logger.Error(Messages.SynchronizationFailed, _syncResult.Error);

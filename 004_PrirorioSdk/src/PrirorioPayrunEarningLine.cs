@@ -264,7 +264,7 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    // A null or non-integer column yields no company earning.
+                    // A null column yields no company earning.
                     return null;
                 }
             }

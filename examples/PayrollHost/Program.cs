@@ -1,6 +1,7 @@
 // The host's part for the payroll add-in, played with the accounting host stand-in: open a
-// company, run the registered add-in installer's setup, get the PayrollInstance extension, set
-// credentials, synchronize or call the ISbaPayrollV2 members, and print the views.
+// company with its financial accounts, run the registered add-in installer's setup, get the PayrollInstance extension, set
+// credentials, synchronize or call the ISbaPayrollV2 members, add the employees' host accounts,
+// and print the views.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -43,6 +44,9 @@ namespace PayrollHost
             {
                 SmallBusinessInstance sba = new SmallBusinessInstance(company, "(local)", "6F9619FF-8B86-D011-B42D-00C04FC964FF");
                 Console.WriteLine("Opened company \"{0}\" on {1}", sba.CompanyName, sba.ServerName);
+                // The company's financial accounts that the payroll postings name, keys 1 to 5.
+                foreach (string account in new[] { "Payroll checking", "Wages expense", "401(k) payable", "Federal withholding payable", "State withholding payable" })
+                    sba.AddFinancialAccount(account);
                 if (log)
                 {
                     // The host creates the log folder when the company's diagnostic log is turned on.
@@ -70,9 +74,10 @@ namespace PayrollHost
                 else
                 {
                     payroll.Initialize(sba, SignIn(words[1], words[2], words[3]), null);
-                    Console.WriteLine("DownloadGL: {0}", payroll.DownloadGL(words[1], null));
+                    payroll.DownloadGL(words[1], null);
                     payroll.SyncOnLogout(words[1], null);
                 }
+                AddEmployeeAccounts(sba, payroll);
                 Print(payroll);
                 return 0;
             }
@@ -125,6 +130,17 @@ namespace PayrollHost
                 if (response.ResponseUri.AbsolutePath.ToLower().IndexOf("cmnmainframe.aspx") < 0)
                     throw new UnauthorizedAccessException("The payroll service refused the sign-in of " + user + ".");
             return cookies;
+        }
+
+        /// <summary>Gives each payroll employee that has no employee account in the company one, carrying its payroll id.</summary>
+        private static void AddEmployeeAccounts(SmallBusinessInstance sba, IPrirorioPayrollInstance payroll)
+        {
+            foreach (DataRow row in Rows(payroll.Employees))
+            {
+                IPrirorioEmployee employee = payroll.Employees.GetEmployee(row);
+                if (employee.GetEmployeeAccount() == null)
+                    sba.AddEmployeeAccount(employee.FullName, employee.EmployeeGuid.ToString("B"));
+            }
         }
 
         private static IEnumerable<DataRow> Rows(IBaseView view)
@@ -209,7 +225,9 @@ namespace PayrollHost
             foreach (DataRow row in Rows(payroll.Employees))
             {
                 IPrirorioEmployee employee = payroll.Employees.GetEmployee(row);
-                Console.WriteLine("Employee {0} ({1}), SSN {2}", employee.FullName, employee.EmployeeGuid, employee.SocialSecurityNumber);
+                IEmployeeAccount account = employee.GetEmployeeAccount();
+                Console.WriteLine("Employee {0} ({1}), SSN {2}, host account {3}", employee.FullName, employee.EmployeeGuid, employee.SocialSecurityNumber,
+                    account == null ? "-" : account.Name);
                 foreach (DataRow r in Rows(employee.Deductions))
                 {
                     IPrirorioEmployeeDeduction deduction = employee.Deductions.GetEmployeeDeduction(r);
@@ -272,7 +290,9 @@ namespace PayrollHost
             foreach (DataRow row in Rows(postings))
             {
                 IPrirorioGLTransLine posting = postings.GetGLTransLine(row);
-                Console.WriteLine("{0}GL account {1}: debit {2}, credit {3}", indent, posting.Account, posting.Debit, posting.Credit);
+                IFinancialAccount account = ((IPrirorioPayrunAccount)posting).FinancialAccount;
+                Console.WriteLine("{0}GL account {1} ({2}): debit {3}, credit {4}", indent, posting.Account, account == null ? "-" : account.Name,
+                    posting.Debit, posting.Credit);
             }
         }
     }

@@ -18,34 +18,13 @@ namespace AxSHDocVw
     public delegate void DWebBrowserEvents2_DocumentCompleteEventHandler(object sender, DWebBrowserEvents2_DocumentCompleteEvent e);
     public delegate void DWebBrowserEvents2_NavigateErrorEventHandler(object sender, DWebBrowserEvents2_NavigateErrorEvent e);
 
-    public class DWebBrowserEvents2_DocumentCompleteEvent
-    {
-        public object pDisp;
-        public object uRL;
-        public DWebBrowserEvents2_DocumentCompleteEvent(object pDisp, object uRL)
-        {
-            this.pDisp = pDisp;
-            this.uRL = uRL;
-        }
-    }
+    public class DWebBrowserEvents2_DocumentCompleteEvent { }
 
     public class DWebBrowserEvents2_NavigateErrorEvent
     {
-        public object pDisp;
         /// <summary>The absolute address that failed, as a string.</summary>
         public object uRL;
-        public object frame;
-        /// <summary>The HTTP status code, or -1 when no response came.</summary>
-        public object statusCode;
-        public bool cancel;
-        public DWebBrowserEvents2_NavigateErrorEvent(object pDisp, object uRL, object frame, object statusCode, bool cancel)
-        {
-            this.pDisp = pDisp;
-            this.uRL = uRL;
-            this.frame = frame;
-            this.statusCode = statusCode;
-            this.cancel = cancel;
-        }
+        public DWebBrowserEvents2_NavigateErrorEvent(object uRL) { this.uRL = uRL; }
     }
 
     public class AxWebBrowser : Control, ISupportInitialize
@@ -70,39 +49,25 @@ namespace AxSHDocVw
         public void BeginInit() { }
         public void EndInit() { }
 
-        /// <summary>Starts loading URL (a string or Uri) and returns at once. PostData (byte[]) makes it a
-        /// POST (with the Content-Type line of Headers, if any). Flags and TargetFrameName are ignored.</summary>
+        /// <summary>Starts loading URL (a string or Uri) and returns at once; the other arguments are ignored.</summary>
         public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
         {
             if (URL == null) throw new ArgumentNullException("URL");
-            Uri uri = new Uri(URL.ToString(), UriKind.Absolute);
-            string headers = Headers as string;
-            string contentType = null;
-            if (headers != null)
-            {
-                foreach (string line in headers.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    int colon = line.IndexOf(':');
-                    if (colon > 0 && line.Substring(0, colon).Trim().Equals("Content-Type", StringComparison.OrdinalIgnoreCase))
-                        contentType = line.Substring(colon + 1).Trim();
-                }
-            }
-            byte[] body = PostData as byte[];
-            Start(uri, body != null ? "POST" : "GET", body, contentType ?? "application/x-www-form-urlencoded", null);
+            Start(new Uri(URL.ToString(), UriKind.Absolute), "GET", null, null);
         }
 
-        /// <summary>Queues a form submission from a page's script (see HtmlWindowObject): the navigation
+        /// <summary>Queues a form's POST from a page's script (see HtmlWindowObject): the navigation
         /// starts after the running event handler has returned.</summary>
-        internal void QueueNavigation(Uri uri, string method, byte[] body, string referer)
+        internal void QueueNavigation(Uri uri, byte[] body, string referer)
         {
-            Post(delegate { Start(uri, method, body, "application/x-www-form-urlencoded", referer); });
+            Post(delegate { Start(uri, "POST", body, referer); });
         }
 
-        private void Start(Uri uri, string method, byte[] body, string contentType, string referer)
+        private void Start(Uri uri, string method, byte[] body, string referer)
         {
             EnsureHandle();
             int id = Interlocked.Increment(ref _navigation);
-            ThreadPool.QueueUserWorkItem(delegate { Fetch(id, uri, method, body, contentType, referer); });
+            ThreadPool.QueueUserWorkItem(delegate { Fetch(id, uri, method, body, referer); });
         }
 
         private void EnsureHandle()
@@ -114,7 +79,7 @@ namespace AxSHDocVw
         }
 
         // Runs on a pool thread; hands the result to the control's thread.
-        private void Fetch(int id, Uri uri, string method, byte[] body, string contentType, string referer)
+        private void Fetch(int id, Uri uri, string method, byte[] body, string referer)
         {
             Uri current = uri;
             try
@@ -133,7 +98,7 @@ namespace AxSHDocVw
                     if (referer != null) request.Referer = referer;
                     if (body != null)
                     {
-                        request.ContentType = contentType;
+                        request.ContentType = "application/x-www-form-urlencoded";
                         request.ContentLength = body.Length;
                         using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
                     }
@@ -167,10 +132,10 @@ namespace AxSHDocVw
                         }
                         if (status >= 400)
                         {
-                            Deliver(id, null, current, status);
+                            Deliver(id, null, current);
                             return;
                         }
-                        Deliver(id, new HtmlDocumentObject(this, current, ReadText(response)), current, status);
+                        Deliver(id, new HtmlDocumentObject(this, current, ReadText(response)), current);
                         return;
                     }
                 }
@@ -178,7 +143,7 @@ namespace AxSHDocVw
             catch (Exception ex)
             {
                 Trace.TraceWarning("BrowserStandIn: loading {0} failed: {1}", current, ex.Message);
-                Deliver(id, null, current, -1);
+                Deliver(id, null, current);
             }
         }
 
@@ -195,7 +160,7 @@ namespace AxSHDocVw
         }
 
         // A page (document != null) or a failure, raised on the control's thread.
-        private void Deliver(int id, HtmlDocumentObject document, Uri uri, int status)
+        private void Deliver(int id, HtmlDocumentObject document, Uri uri)
         {
             MethodInvoker raise = delegate
             {
@@ -203,12 +168,12 @@ namespace AxSHDocVw
                 if (document != null)
                 {
                     _document = document;
-                    var e = new DWebBrowserEvents2_DocumentCompleteEvent(this, document.url);
+                    var e = new DWebBrowserEvents2_DocumentCompleteEvent();
                     Raise(DocumentComplete, "DocumentComplete", h => ((DWebBrowserEvents2_DocumentCompleteEventHandler)h)(this, e));
                 }
                 else
                 {
-                    var e = new DWebBrowserEvents2_NavigateErrorEvent(this, uri.AbsoluteUri, null, status, false);
+                    var e = new DWebBrowserEvents2_NavigateErrorEvent(uri.AbsoluteUri);
                     Raise(NavigateError, "NavigateError", h => ((DWebBrowserEvents2_NavigateErrorEventHandler)h)(this, e));
                 }
             };

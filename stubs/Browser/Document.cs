@@ -80,32 +80,16 @@ namespace BrowserStandIn
             return null;
         }
 
-        // Builds the form's data set now, with the values as they stand, and queues the request.
+        // Builds the form's data set now, with the values as they stand, and queues its POST.
         private void Submit(FormObject form, InputObject submitter)
         {
             StringBuilder data = new StringBuilder();
             foreach (InputObject c in form.Controls)
-            {
-                if (string.IsNullOrEmpty(c.Name)) continue;
-                if (c.IsSubmit || c.Type == "reset" || c.Type == "button")
-                {
-                    if (c != submitter) continue;
-                    if (c.Type == "image") { Append(data, c.Name + ".x", "0"); Append(data, c.Name + ".y", "0"); continue; }
-                }
-                else if ((c.Type == "checkbox" || c.Type == "radio") && !c.Checked) continue;
-                Append(data, c.Name, c.Type == "file" ? "" : c.value);
-            }
+                if (!string.IsNullOrEmpty(c.Name) && (!c.IsSubmit || c == submitter))
+                    Append(data, c.Name, c.value);
             string action = form.Attribute("action");
             Uri target = string.IsNullOrEmpty(action) ? _uri : new Uri(_uri, action);
-            if ((form.Attribute("method") ?? "get").Equals("post", StringComparison.OrdinalIgnoreCase))
-            {
-                _browser.QueueNavigation(target, "POST", Encoding.UTF8.GetBytes(data.ToString()), url);
-            }
-            else
-            {
-                UriBuilder get = new UriBuilder(target) { Query = data.ToString(), Fragment = "" };
-                _browser.QueueNavigation(get.Uri, "GET", null, url);
-            }
+            _browser.QueueNavigation(target, Encoding.UTF8.GetBytes(data.ToString()), url);
         }
 
         private static void Append(StringBuilder data, string name, string value)
@@ -131,22 +115,13 @@ namespace BrowserStandIn
         internal bool Is(string name) { return name == Name || name == Attribute("id"); }
     }
 
-    // Lookup by name or id as the real collections do: one match gives the element, several give a
-    // collection of them (or the index-th when index is a number), none gives null.
+    // Lookup of the element whose name or id is name; null when none is.
     internal sealed class ElementList : IHTMLElementCollection
     {
         private readonly List<NamedObject> _items;
         internal ElementList(List<NamedObject> items) { _items = items; }
 
-        public object item(object name, object index)
-        {
-            if (name is int) return (int)name >= 0 && (int)name < _items.Count ? _items[(int)name] : null;
-            string key = name == null ? null : name.ToString();
-            List<NamedObject> found = _items.FindAll(o => o.Is(key));
-            if (index is int) return (int)index >= 0 && (int)index < found.Count ? found[(int)index] : null;
-            if (found.Count == 0) return null;
-            return found.Count == 1 ? (object)found[0] : new ElementList(found);
-        }
+        public object item(object name, object index) { return _items.Find(o => o.Is((string)name)); }
     }
 
     internal sealed class FormObject : NamedObject, IHTMLFormElement
@@ -159,20 +134,17 @@ namespace BrowserStandIn
     internal sealed class InputObject : NamedObject, IHTMLInputElement
     {
         internal readonly FormObject Form;
-        internal readonly string Type;
-        internal readonly bool Checked;
+        internal readonly bool IsSubmit;
 
         internal InputObject(FormObject form, string tag, Dictionary<string, string> attributes) : base(attributes)
         {
             Form = form;
             string type = (Attribute("type") ?? "").ToLowerInvariant();
-            Type = tag == "button" ? (type == "" ? "submit" : type) : (type == "" ? "text" : type);
-            Checked = Attribute("checked") != null;
-            value = Attribute("value") ?? (Type == "checkbox" || Type == "radio" ? "on" : "");
+            IsSubmit = type == "submit" || tag == "button" && type == "";
+            value = Attribute("value");
         }
 
         private string _value;
-        internal bool IsSubmit { get { return Type == "submit" || Type == "image"; } }
         public string value { get { return _value; } set { _value = value ?? ""; } }
     }
 }

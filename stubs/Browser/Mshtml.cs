@@ -16,14 +16,13 @@ namespace mshtml
 
     public interface IHTMLElementCollection
     {
-        /// <summary>The element whose name or id is name (or the name-th one when name is a number);
-        /// a collection when several match and index is not a number; null when none does.</summary>
+        /// <summary>The element whose name or id is name; null when none is.</summary>
         object item(object name, object index);
     }
 
     public interface IHTMLFormElement
     {
-        /// <summary>The form's control whose name or id is name; same rules as the collection's item.</summary>
+        /// <summary>The form's control whose name or id is name; null when none is.</summary>
         object item(object name, object index);
     }
 

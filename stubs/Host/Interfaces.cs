@@ -83,8 +83,8 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
     public interface ICompanyAccountView : IBaseView { IBaseEntity GetByDataRow(DataRow row); }
     public interface IEmployeeAccountView : IBaseView { IEmployeeAccount GetByPayrollID(string payrollID); }
     public interface IFinancialAccountView : IBaseView { }
-    public interface IEmployeeAccount { }
-    public interface IFinancialAccount { }
+    public interface IEmployeeAccount { string Name { get; } }
+    public interface IFinancialAccount { string Name { get; } }
     public interface ICompanyAccount { string PayrollProvisioningID { get; } }
     public interface ICompanyAccountV2 : ICompanyAccount { bool EnableDiagnosticLog { get; } }
 
@@ -141,29 +141,17 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         bool FirstTimeThrough { get; set; }
     }
 
-    /// <summary>
-    /// The host's own payroll client, as a plain holder: it keeps what it is given, and DownloadGL
-    /// answers DownloadGLResult (true unless set otherwise).
-    /// </summary>
+    /// <summary>The host's own payroll client, a plain stand-in: its members do nothing, and DownloadGL answers true.</summary>
     public class SbaPayrollV2 : ISbaPayrollV2
     {
-        public bool DownloadGLResult { get; set; } = true;
-        public ISmallBusinessInstance SmallBusinessInstance { get; private set; }
-        public object AuthInfo { get; private set; }
-        public string LastSyncUrl { get; private set; }
         public bool PromptForTimesheet { get; set; }
         public bool SendAllGLAccounts { get; set; }
         public Uri Uri { get; set; }
         public bool FirstTimeThrough { get; set; }
 
-        public bool DownloadGL(string webUrl, object data) => DownloadGLResult;
-        public void SyncOnLogin(string syncUrl, object data) => LastSyncUrl = syncUrl;
-        public void SyncOnLogout(string syncUrl, object data) => LastSyncUrl = syncUrl;
-
-        public void Initialize(ISmallBusinessInstance smallBusinessInstance, object authInfo, object data)
-        {
-            SmallBusinessInstance = smallBusinessInstance;
-            AuthInfo = authInfo;
-        }
+        public bool DownloadGL(string webUrl, object data) => true;
+        public void SyncOnLogin(string syncUrl, object data) { }
+        public void SyncOnLogout(string syncUrl, object data) { }
+        public void Initialize(ISmallBusinessInstance smallBusinessInstance, object authInfo, object data) { }
     }
 }

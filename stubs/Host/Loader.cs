@@ -19,9 +19,9 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting.Loader
     /// <summary>Finds the installed host; the stand-in is always there and opens its default company.</summary>
     public class Loader : ILoader
     {
-        public const string DefaultCompanyName = "Default Company";
-        public const string DefaultServerName = "(local)";
-        public const string DefaultPayrollProvisioningId = "00000000-0000-0000-0000-000000000001";
+        private const string DefaultCompanyName = "Default Company";
+        private const string DefaultServerName = "(local)";
+        private const string DefaultPayrollProvisioningId = "00000000-0000-0000-0000-000000000001";
 
         public ISbaAddInInstallerObjects GetSbaAddInInstallerObjects(Version minimumVersion, CultureInfo culture)
         {

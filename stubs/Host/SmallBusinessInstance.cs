@@ -1,6 +1,6 @@
 // Stand-in for the accounting host's SDK, written from the project's callers: one open company
-// file (company name, server name, payroll provisioning id, diagnostic-log flag), its entity
-// factory and its extensions, and the records that outlive a run: registered add-in installers
+// file (company name, server name, payroll provisioning id, diagnostic-log flag), its employee
+// and financial accounts, its entity factory and its extensions, and the records that outlive a run: registered add-in installers
 // and the component schemas installed in a company, kept in the registry under
 // HKLM\SOFTWARE\HostStandIn (AddInInstallers\{guid}, Companies\server|company\Components\{guid}).
 using System;
@@ -28,7 +28,8 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
 
         private readonly CompanyAccount _account;
         private readonly AccountView _companies = new AccountView("CompanyName", "ServerName", "PayrollProvisioningID", "EnableDiagnosticLog");
-        private readonly AccountView _otherAccounts = new AccountView();
+        private readonly AccountView _employeeAccounts = new AccountView("Name", "PayrollID");
+        private readonly AccountView _financialAccounts = new AccountView("Name");
         private readonly Dictionary<Type, EntityStore> _stores = new Dictionary<Type, EntityStore>();
         private readonly Dictionary<Type, object> _typeViews = new Dictionary<Type, object>();
         private List<object> _extensions;
@@ -48,7 +49,6 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
 
         public string CompanyName { get; private set; }
         public string ServerName { get; private set; }
-        public string PayrollProvisioningID => _account.PayrollProvisioningID;
 
         /// <summary>The company's diagnostic-log setting, which its company account answers.</summary>
         public bool EnableDiagnosticLog
@@ -58,8 +58,8 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
         }
 
         public ICompanyAccountView Companies => _companies;
-        public IEmployeeAccountView EmployeeAccounts => _otherAccounts;
-        public IFinancialAccountView FinancialAccounts => _otherAccounts;
+        public IEmployeeAccountView EmployeeAccounts => _employeeAccounts;
+        public IFinancialAccountView FinancialAccounts => _financialAccounts;
         public IMiscellaneousEntityFactoryV2 MiscellaneousEntityFactory => this;
         public IInstanceExtensions InstanceExtensions => this;
         public IExternalComponentInfoViewV2 ExternalComponentInfos => this;
@@ -202,10 +202,33 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
 
         #region Accounts
 
+        /// <summary>Adds an employee account; payrollID is the payroll employee's GUID in "B" format. Keys run 1, 2, ...</summary>
+        public void AddEmployeeAccount(string name, string payrollID)
+        {
+            _employeeAccounts.Add(new EmployeeAccount { Name = name, PayrollID = payrollID }, name, payrollID);
+        }
+
+        /// <summary>Adds a financial account, the next key of the company's accounts (1, 2, ...).</summary>
+        public void AddFinancialAccount(string name)
+        {
+            _financialAccounts.Add(new FinancialAccount { Name = name }, name);
+        }
+
         private sealed class CompanyAccount : ICompanyAccountV2, IBaseEntity
         {
             public string PayrollProvisioningID { get; internal set; }
             public bool EnableDiagnosticLog { get; internal set; }
+        }
+
+        private sealed class EmployeeAccount : IEmployeeAccount, IBaseEntity
+        {
+            public string Name { get; internal set; }
+            internal string PayrollID;
+        }
+
+        private sealed class FinancialAccount : IFinancialAccount, IBaseEntity
+        {
+            public string Name { get; internal set; }
         }
 
         /// <summary>A host list of accounts: a table with an "ID" column, and the accounts by ID.</summary>
@@ -235,8 +258,8 @@ namespace Microsoft.BusinessSolutions.SmallBusinessAccounting
             public int Count => DataView.Count;
             public IBaseEntity GetByPrimaryKey(int primaryKey) => primaryKey > 0 && primaryKey <= _accounts.Count ? _accounts[primaryKey - 1] : null;
             public IBaseEntity GetByDataRow(DataRow row) => GetByPrimaryKey((int)row["ID"]);
-            /// <summary>The stand-in company has no employee accounts.</summary>
-            public IEmployeeAccount GetByPayrollID(string payrollID) => null;
+            public IEmployeeAccount GetByPayrollID(string payrollID) =>
+                (IEmployeeAccount)_accounts.Find(a => a is EmployeeAccount && string.Equals(((EmployeeAccount)a).PayrollID, payrollID, StringComparison.OrdinalIgnoreCase));
         }
 
         #endregion
