@@ -98,6 +98,20 @@ namespace Tests
             Assert.Equal(4000M, sda.Amount);
         }
 
+        [Fact]
+        public void SpecialDepreciationOfAnAutoIsHeldToItsFirstYearLimit()
+        {
+            // A fiscal year ending 30 Jun: an auto placed in service in February is in its first tax year.
+            DateTime inService = new DateTime(2004, 2, 15), yearEnd = new DateTime(2004, 6, 30);
+            IXDEVO2SBA fa = Library();
+            fa.GetTaxSystem(LuxuryAuto, inService, Federal);
+            fa.GetDepDetails(LuxuryAuto, inService, Federal, 100M, Macrs, yearEnd, 0M, 0M, false);
+
+            FASDADetails sda = fa.GetSDADetails(LuxuryAuto, inService, 100M, Macrs, yearEnd, 0, 30000M, 0M, 0M, 5M, false);
+
+            Assert.Equal(10610M, sda.Amount);
+        }
+
         [Theory]
         [InlineData(FarmMachinery, 2, 7, 3)]                // farm property: 150% DB, half-year
         [InlineData(NonresidentialRealProperty, 7, 39, 5)]  // real property: straight line, mid-month
@@ -118,8 +132,8 @@ namespace Tests
             IXDEVO2SBA fa = Library();
             fa.GetTaxSystem(Computers, InService, Federal);
 
-            // 40% or more of the year's MACRS cost in the fourth quarter gives mid-quarter.
-            Assert.Equal(6, fa.GetDepDetails(Computers, InService, Federal, 100M, Macrs, YearEnd, 40M, 100M, false).DefaultConvention);
+            // More than 40% of the year's MACRS cost in the fourth quarter gives mid-quarter.
+            Assert.Equal(6, fa.GetDepDetails(Computers, InService, Federal, 100M, Macrs, YearEnd, 50M, 100M, false).DefaultConvention);
             // 50% business use or less clears the MACRS defaults.
             Assert.Equal(0, fa.GetDepDetails(Computers, InService, Federal, 50M, Macrs, YearEnd, 0M, 0M, false).DefaultMethod);
             // A used asset gets no special depreciation.

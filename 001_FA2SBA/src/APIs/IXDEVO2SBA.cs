@@ -140,14 +140,14 @@ namespace FA2SBA.APIs
             }
 
             // For autos, the first-year cap minus the expensing amount already taken bounds the
-            // bonus. Only the age-0 entry ([0]) is used, and the year passed is the in-service
-            // year.
+            // bonus. Only the age-0 entry ([0]) is used, and the year passed is the asset's own
+            // tax year.
             if (IsAuto(_eAutoType))
             {
                 decimal fAutoMaxSDA = GetAutoLimit(_eAutoType,
                                    fiscalYREndDate,
                                    dateInService,
-                                   dateInService.Year)[0].Limit - section179Amount;
+                                   GetAssetsTaxYr(fiscalYREndDate, dateInService))[0].Limit - section179Amount;
                 if (fAutoMaxSDA < sda.Amount)
                     sda.Amount = fAutoMaxSDA;
             }
@@ -986,10 +986,10 @@ namespace FA2SBA.APIs
                     fde.DefaultMethod = _defItem.method;
                     fde.Lives = GetMACRSLives((TaxMethodType)_defItem.method);
 
-                    // Mid-quarter (6) applies when at least 40% of current-year MACRS cost was
+                    // Mid-quarter (6) applies when more than 40% of current-year MACRS cost was
                     // placed in the fourth quarter. For example, 50000 of 100000 is 50%.
                     if ((!_bRealProperty) && IsCurYrAst(fiscalYREndDate, dateInService) &&
-                        totMACRSCurYR > 0 && ((100M * totMACRS4thQtr) / totMACRSCurYR) >= 40M)
+                        totMACRSCurYR > 0 && ((100M * totMACRS4thQtr) / totMACRSCurYR) > 40M)
                     {
                         fde.DefaultConvention = 6;
                     }
@@ -1018,8 +1018,8 @@ namespace FA2SBA.APIs
                     fde.Lives = GetACRSLives(dateInService);
                     if (businessUsePercentage <= 50M)
                     {
-                        // At 50% business use or less, ACRS falls back to straight line (key 7).
-                        _defItem.method = 7;//SL
+                        // At 50% business use or less, ACRS falls back to ACRS SL (key 12).
+                        _defItem.method = 12;//ACRS SL
                     }
                     fde.DefaultMethod = _defItem.method;
                     if (_bRealProperty)
@@ -1089,7 +1089,7 @@ namespace FA2SBA.APIs
 
             // Treatment 3, when not bonus and not land, moves system 1 to ADS methods. Methods 10,
             // 7 and 2 become 9 for real property before 1999. For other property, 10 becomes 9,
-            // and 2 or 3 become 8 before 31 Dec 1998 and 2 after. A positive ADS life then
+            // and 2 or 3 become 8 before 1999 and 2 after. A positive ADS life then
             // replaces the life list for methods 8 and 9.
             if (!isBonus && treatmentKey == 3 && 13 != _defItem.method)
             {
@@ -1104,7 +1104,7 @@ namespace FA2SBA.APIs
                 }
                 else if (taxSystemKey == 1)
                 {
-                    if (dateInService < new DateTime(1998, 12, 31))
+                    if (dateInService < new DateTime(1999, 1, 1))
                     {
                         if (_defItem.method == 10)
                         {
@@ -1686,11 +1686,11 @@ namespace FA2SBA.APIs
 
             foreach (KeyValuePair<int, string> tmp in tmpMethods)
             {
-                string tmpDesc = tmp.Value.Substring(0, tmp.Value.IndexOf("("));
-                // The first method whose label text contains the description wins. The MACRS
-                // clause is already covered by the plain Contains test.
+                string tmpDesc = tmp.Value.Substring(0, tmp.Value.IndexOf("(")).TrimEnd();
+                // A MACRS method matches when its label text contains the description; any other
+                // system's method only when its label text is the description.
                 if ((taxSys == TaxSystemType.MACRS_ && !tmpDesc.Equals(method) && tmpDesc.Contains(method)) ||
-                     tmpDesc.Contains(method) || tmpDesc.Equals(method))
+                     tmpDesc.Equals(method))
                 {
                     return tmp.Key;
                 }
