@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Runtime.InteropServices;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk;
 using Xunit;
@@ -170,6 +171,14 @@ namespace Tests
             Assert.Null(_payroll.Employees.GetEmployee(Guid.NewGuid()));
             Assert.Null(_payroll.Payruns.GetPayrun(Guid.NewGuid()));
             Assert.Null(_payroll.Companies.GetCompany(Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void EachComVisibleSdkInterfaceHasItsOwnId()
+        {
+            var ids = typeof(IPrirorioPayrollInstance).Assembly.GetTypes()
+                .Where(t => t.IsInterface && t.IsDefined(typeof(GuidAttribute), false)).Select(t => t.GUID).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
         }
     }
 }

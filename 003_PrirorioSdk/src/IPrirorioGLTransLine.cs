@@ -29,7 +29,7 @@ namespace Prirorio.Sdk
     /// The view for the GLTrans dataset
     /// </summary>
 	[ComVisible(true)]
-	[Guid("46126B1C-85C9-40d7-AE0C-E6A2268D8239")]
+	[Guid("67247adc-c622-4b0a-9107-4ad7ec382bc8")]
 	public interface IPrirorioGLTransView : IPrirorioBaseChildView
 	{
 		/// <summary>
