@@ -235,6 +235,47 @@ namespace Tests
         }
 
         [Fact]
+        public void AWrongPassportPasswordIsRefusedWithoutWaitingForTheTimeout()
+        {
+            SecurityManager login = new SecurityManager();
+            LoginCredential wrong = new LoginCredential { UserName = PayrollServerProcess.User, Password = "wrong" };
+            Stopwatch watch = Stopwatch.StartNew();
+
+            PayrollException e = Assert.Throws<PayrollException>(() => login.LogOn(new Uri(_server.Url + "passport/"), wrong, TimeSpan.FromSeconds(20)));
+            login.LogOff();
+
+            Assert.Equal(PayrollExceptionType.InvalidPassportCredentials, e.ExceptionType);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20));
+        }
+
+        [Fact]
+        public void TheLoginSignsInAgainAfterLogOffAndKeepsCookieValuesWhole()
+        {
+            SecurityManager login = new SecurityManager();
+            LoginCredential right = new LoginCredential { UserName = PayrollServerProcess.User, Password = PayrollServerProcess.Password };
+            login.LogOn(new Uri(_server.Url + "fwlink/"), right, TimeSpan.FromSeconds(10));
+            login.LogOff();
+
+            login.LogOn(new Uri(_server.Url + "fwlink/"), right, TimeSpan.FromSeconds(10));
+            Assert.Contains("cmnmainframe.aspx", login.PayrollServiceUri.AbsolutePath);
+            login.LogOff();
+
+            // A base64 session value ends in '=' padding.
+            typeof(SecurityManager).GetMethod("BuildCookieContainer", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(login, new object[] { "CSCID=q83v==", new Uri(_server.Url) });
+            Assert.Equal("q83v==", login.Cookies["CSCID"].Value);
+        }
+
+        [Fact]
+        public void DownloadGLWithTheEmptyFirstPassUrlAnswersTheHostsResult()
+        {
+            IPrirorioPayrollInstance payroll = Initialized(SignIn(_server.Url));
+
+            Assert.True(payroll.DownloadGL("", null));
+            Assert.Empty(Payroll.Rows(payroll.Companies));
+        }
+
+        [Fact]
         public void SynchronizationTimeoutBelowThirtySecondsIsRefused()
         {
             PayrollInstanceInternal payroll = new PayrollInstanceInternal();

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk;
 using Prirorio.Sdk.Diagnostics;
+using Prirorio.Sdk.Synchronization;
 using Xunit;
 
 namespace Tests
@@ -52,6 +54,53 @@ namespace Tests
 
             Assert.Equal(new[] { 2, 1, 1, 3, 1, 2, 2 }, first);
             Assert.Equal(first, counts());
+        }
+
+        /// <summary>Synchronizes the embedded data, then loads the embedded definitions again as changed by the caller.</summary>
+        private static PayrollInstanceInternal ReloadDefinitions(Action<XmlDocument> change)
+        {
+            PayrollInstanceInternal payroll = new PayrollInstanceInternal(Payroll.OpenCompany());
+            payroll.Synchronize(SynchronizationMode.OfflineTestDataOnly);
+            XmlDocument definitions = new XmlDocument();
+            definitions.Load(Path.Combine(PayrollServerProcess.Data, "PayrunDefsData.xml"));
+            change(definitions);
+            new SynchronizationManager(payroll).LoadPayrollDefinitions(definitions.DocumentElement);
+            return payroll;
+        }
+
+        private static IPrirorioEmployee FirstEmployee(IPrirorioPayrollInstance payroll)
+        {
+            return payroll.Employees.GetEmployee(Payroll.Rows(payroll.Employees)[0]);
+        }
+
+        [Fact]
+        public void DefinitionsWithoutDeductionsOrJurisdictionListsKeepWhatIsStored()
+        {
+            PayrollInstanceInternal payroll = ReloadDefinitions(definitions =>
+            {
+                foreach (string name in new[] { "Deductions", "JurisdictionList" })
+                    foreach (XmlNode node in definitions.GetElementsByTagName(name).Cast<XmlNode>().ToList())
+                        node.ParentNode.RemoveChild(node);
+            });
+
+            Assert.Equal(1, payroll.Company.Deductions.Count);
+            Assert.Equal(2, FirstEmployee(payroll).Jurisdictions.Count);
+        }
+
+        [Fact]
+        public void AJurisdictionWithALaterStartDateIsAddedBesideTheEarlierPeriod()
+        {
+            PayrollInstanceInternal payroll = ReloadDefinitions(definitions =>
+            {
+                XmlNode federal = definitions.GetElementsByTagName("EmployeeJurisdiction")[0];
+                federal["TotalAllowances"].InnerText = "3";
+                federal["EffectiveFromDate"].InnerText = "2024-07-01";
+            });
+
+            IPrirorioEmployeeJurisdictionView jurisdictions = FirstEmployee(payroll).Jurisdictions;
+            Assert.Equal(new[] { "US 2024-01-01 1", "CA 2024-01-01 1", "US 2024-07-01 3" },
+                Payroll.Rows(jurisdictions).Select(jurisdictions.GetEmployeeJurisdiction)
+                    .Select(j => j.Jurisdiction.Code + " " + j.ValidFrom.Value.ToString("yyyy-MM-dd") + " " + j.TotalAllowances));
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 using System;
 using System.Data;
+using System.Data.SqlTypes;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using Microsoft.BusinessSolutions.SmallBusinessAccounting;
 using Prirorio.Sdk;
 using Xunit;
@@ -134,9 +137,28 @@ namespace Tests
             Assert.Equal(1322.40M, check.Amount);
 
             Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { line.Gross.Count, line.TaxableEarnings.Count, line.PreTaxDeductions.Count, line.ReportableEarnings.Count });
+            IPrirorioPayrunReportableEarningLine reportable = line.ReportableEarnings.GetPayrunReportableEarningLine(Payroll.Rows(line.ReportableEarnings)[0]);
+            Assert.Equal("US FIT REG", reportable.Jurisdiction.Code + " " + reportable.TaxType.Code + " " + reportable.EarningsTaxability.Code);
             Assert.Equal(1600.00M, line.Gross.GetPayrunGrossLine(Payroll.Rows(line.Gross)[0]).Amount);
             Assert.Equal(1322.40M, line.GLNetPay.Credit);
             Assert.Equal(1322.40M, line.GLTransactions.GetGLTransLine(Payroll.Rows(line.GLTransactions).Single()).Credit);
+        }
+
+        [Fact]
+        public void ALineCheckDateOfItsOwnReadsBackInsteadOfTheSummaryDate()
+        {
+            IPrirorioPayrun payrun = Payroll.SynchronizedOffline().Payruns.GetPayrun(Payrun);
+            IPrirorioPayrunSummaryLine line = payrun.PayrunSummary.GetPayrunSummaryLine(Payroll.Rows(payrun.PayrunSummary)[0]);
+            SqlDateTime own = new SqlDateTime(2024, 1, 22);
+            PrirorioPayrunGrossLine gross = (PrirorioPayrunGrossLine)line.Gross.GetPayrunGrossLine(Payroll.Rows(line.Gross)[0]);
+            PrirorioPayrunTaxableEarningLine taxable = (PrirorioPayrunTaxableEarningLine)line.TaxableEarnings.GetPayrunTaxableEarningLine(Payroll.Rows(line.TaxableEarnings)[0]);
+            PrirorioPayrunPreTaxDeductionLine preTax = (PrirorioPayrunPreTaxDeductionLine)line.PreTaxDeductions.GetPayrunPreTaxDeductionLine(Payroll.Rows(line.PreTaxDeductions)[0]);
+            PrirorioPayrunReportableEarningLine reportable = (PrirorioPayrunReportableEarningLine)line.ReportableEarnings.GetPayrunReportableEarningLine(Payroll.Rows(line.ReportableEarnings)[0]);
+
+            gross.CheckDate = taxable.CheckDate = preTax.CheckDate = reportable.CheckDate = own;
+
+            Assert.NotEqual(own.Value, line.CheckDate.Value);
+            Assert.Equal(new[] { own, own, own, own }, new[] { gross.CheckDate, taxable.CheckDate, preTax.CheckDate, reportable.CheckDate });
         }
 
         [Fact]
@@ -161,6 +183,17 @@ namespace Tests
             PrirorioEmployeeDeductionView deductions = (PrirorioEmployeeDeductionView)ann.Deductions;
             Assert.NotNull(deductions.GetEmployeeDeduction(ann, plan, new DateTime(2030, 6, 1)));
             Assert.Null(deductions.GetEmployeeDeduction(ann, plan, new DateTime(2023, 12, 31)));
+            // The date filters read the same under a culture that writes dates day first.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.NotNull(deductions.GetEmployeeDeduction(ann, plan, new DateTime(2030, 6, 13)));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             IPrirorioCompanyStateTax unemployment = (IPrirorioCompanyStateTax)Company.Taxes.GetCompanyTax(Payroll.Rows(Company.Taxes)[2]);
             PrirorioExperienceRateView rates = (PrirorioExperienceRateView)unemployment.ExperienceRates;

@@ -236,8 +236,11 @@ namespace Prirorio.Sdk
 
 		private void Load(Data.Definitions.CompanyDeductions data, IMiscellaneousEntityFactoryV2 factory, PayrollInstanceInternal payrollInstance, IPrirorioBaseEntity parent)
 		{
-			// Unlike the employee and jurisdiction loaders, there is no null check on the list, so
-			// a payload without deductions throws here.
+			// Like the employee and jurisdiction loaders, a payload without deductions leaves the
+			// existing deductions untouched.
+			if ( data == null || data.CompanyDeductionList == null )
+				return;
+
 			foreach ( Data.Definitions.CompanyDeduction companyDeduction in data.CompanyDeductionList )
 			{
 				// Deductions are matched by code, so a code received again updates the existing
@@ -306,9 +309,9 @@ namespace Prirorio.Sdk
 			Prirorio.Sdk.Synchronization.SynchronizationManager objSynchronizationManager = new Prirorio.Sdk.Synchronization.SynchronizationManager(pii);
 
 			IExternalComponentInfoV2 info = instance.ExternalComponentInfos.GetExternalComponentByComponentGuid(new Guid(ComponentGuid));
-			// The schema is deployed only when no component is registered; when NeedToSetup
-			// returns true because of an older version, this method still skips deployment.
-			if ( info == null )
+			// The schema is deployed when no component is registered or, as NeedToSetup asks, when
+			// the registered one has an older version.
+			if ( info == null || info.ComponentSchemaVersion < SchemaVersion )
 			{
 				objSynchronizationManager.DeploySchema();
 			}

@@ -499,8 +499,10 @@ namespace Prirorio.Sdk
 
 
             _syncThread.WorkerSupportsCancellation = true;
-            // The handlers are added on every call, so calling Initialize twice attaches them
-            // twice.
+            // Handlers from an earlier call are removed first, so each is attached once however
+            // often Initialize runs.
+            _syncThread.DoWork -= new System.ComponentModel.DoWorkEventHandler(this.SynchronizeInternal);
+            _syncThread.RunWorkerCompleted -= new System.ComponentModel.RunWorkerCompletedEventHandler(SynchronizeInternalComplete);
             _syncThread.DoWork += new System.ComponentModel.DoWorkEventHandler(this.SynchronizeInternal);
             _syncThread.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(SynchronizeInternalComplete);
 

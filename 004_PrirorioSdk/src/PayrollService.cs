@@ -102,7 +102,8 @@ namespace Prirorio.Sdk
                 // returns, and its result is returned even though this service's own downloads
                 // ignore it.
                 result = _realPayrollService.DownloadGL(webUrl, data);
-                if (this.PerformSynch)
+                // An empty URL, as on the first pass, leaves nothing to download from.
+                if (this.PerformSynch && webUrl != string.Empty)
                 {
                     // Order matters: company data sets _hasCompany, which gates payrun
                     // definitions, and payruns are skipped when no company exists.
@@ -557,17 +558,19 @@ namespace Prirorio.Sdk
                 try
                 {
                     // Check the registry to see if we're performing synchs
-                    Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
-                    hklm = hklm.CreateSubKey("Prirorio");
-                    hklm = hklm.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin");
-                    // Only whether a DisableSynch value exists matters; its data is never read.
-                    if (Array.IndexOf(hklm.GetValueNames(), "DisableSynch") > -1)
+                    using (Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true))
+                    using (Microsoft.Win32.RegistryKey vendor = software.CreateSubKey("Prirorio"))
+                    using (Microsoft.Win32.RegistryKey hklm = vendor.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin"))
                     {
-                        _performSynch = false;
-                    }
-                    else
-                    {
-                        _performSynch = true;
+                        // Only whether a DisableSynch value exists matters; its data is never read.
+                        if (Array.IndexOf(hklm.GetValueNames(), "DisableSynch") > -1)
+                        {
+                            _performSynch = false;
+                        }
+                        else
+                        {
+                            _performSynch = true;
+                        }
                     }
                 }
                 catch (Exception)

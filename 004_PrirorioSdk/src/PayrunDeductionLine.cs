@@ -177,11 +177,11 @@ namespace Prirorio.Sdk
 			{
 				object val = this.Shell.GetPropertyValue("EmployeeDeductionID", typeof(Object));
 
-				// The employee deduction is stored as the entity the setter was given; a null column
+				// Only an Int32 ID is resolved, through the employee's deductions; a null column
 				// returns null.
-				if (val is IPrirorioEmployeeDeduction) 
+				if (val is Int32) 
 				{
-					return (IPrirorioEmployeeDeduction)val;
+					return ((IBaseView)this.SummaryLine.Employee.Deductions).GetByPrimaryKey((Int32)val) as IPrirorioEmployeeDeduction;
 				}
 				else 
 				{
@@ -198,7 +198,7 @@ namespace Prirorio.Sdk
 				}
 				else
 				{
-					this.Shell.SetPropertyValue("EmployeeDeductionID", value);
+					this.Shell.SetPropertyValue("EmployeeDeductionID", value.PrimaryKey());
 				}
 			} 
 		}

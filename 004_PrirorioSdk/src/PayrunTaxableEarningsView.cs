@@ -142,13 +142,13 @@ namespace Prirorio.Sdk
             internal set
             {
                 // SqlDateTime.Null is stored as DBNull, not as a SqlDateTime value.
-                if ((value == System.Data.SqlTypes.SqlDateTime.Null))
+                if ((value.IsNull))
                 {
-                    this.Shell.SetPropertyValue("LineCheckDate", System.DBNull.Value);
+                    this.Shell.SetPropertyValue("CheckDate", System.DBNull.Value);
                 }
                 else
                 {
-                    this.Shell.SetPropertyValue("LineCheckDate", value);
+                    this.Shell.SetPropertyValue("CheckDate", value);
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace Prirorio.Sdk
 			}
 			set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("JurisdictionID", value);
+				((IExternalEntityShellV2)Shell).SetPropertyValue("JurisdictionID", value == null ? (object)DBNull.Value : value.PrimaryKey());
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("TaxTypeID", value);
+				((IExternalEntityShellV2)Shell).SetPropertyValue("TaxTypeID", value == null ? (object)DBNull.Value : value.PrimaryKey());
 			}
 		}
 

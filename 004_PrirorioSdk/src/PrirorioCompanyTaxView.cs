@@ -21,9 +21,12 @@ namespace Prirorio.Sdk
 
         /// <summary>
         /// Returns the first row that matches the jurisdiction and tax type pair, or null when none
-        /// does; if several rows match, only the first is used.
+        /// does or either is missing; if several rows match, only the first is used.
         /// </summary>
         internal IPrirorioCompanyTax GetCompanyTax(IPrirorioJurisdiction jurisdiction, IPrirorioTaxType taxType){
+            if(jurisdiction == null || taxType == null){
+                return null;
+            }
             // Both keys are formatted into the filter as bare numbers, so PrimaryKey() has to
             // yield numeric values for the DataTable expression to parse.
             string filter = string.Format("JurisdictionID = {0} And TaxTypeID = {1}", jurisdiction.PrimaryKey(), taxType.PrimaryKey());

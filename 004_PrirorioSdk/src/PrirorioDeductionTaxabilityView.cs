@@ -88,10 +88,9 @@ namespace Prirorio.Sdk
         /// </summary>
         internal IPrirorioDeductionTaxability GetByCode(string code)
         {
-            // The code is placed into the select filter as given, so a code containing characters
-            // the filter syntax treats specially changes the expression rather than just the
+            // Quotes in the code are doubled, so the select filter reads the whole code as the
             // value.
-            string findValues = string.Format(Utility.SingleCodeSelect, "Code", code);
+            string findValues = string.Format(Utility.SingleCodeSelect, "Code", code == null ? null : code.Replace("'", "''"));
             DataRow[] foundRows = this.DataTable.Select(findValues);
 
             // No matching row yields null, which Load treats as "create a new entity".

@@ -37,7 +37,7 @@ namespace Prirorio.Sdk
 				int companyDeductionId = (int) this.Shell.GetPropertyValue("CompanyDeductionID", typeof(int));
 				return this.Employee.Company.Deductions.GetCompanyDeduction(companyDeductionId);
 			}
-			internal set { this.Shell.SetPropertyValue("CompanyDeductionID", value); }
+			internal set { this.Shell.SetPropertyValue("CompanyDeductionID", value.PrimaryKey()); }
 		}
 
 		public int EmployeeDeductionID

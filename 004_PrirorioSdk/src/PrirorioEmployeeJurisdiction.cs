@@ -143,14 +143,15 @@ namespace Prirorio.Sdk
 		[Field(IsNotNull=false)]
 		public IPrirorioJurisdictionFilingStatus FilingStatus
 		{
-			// The filing status is stored as the entity the setter was given; any other stored
-			// value, such as a null, yields null.
+			// Only an int FilingStatusID is resolved; any other stored value, such as a null,
+			// yields null. The lookup goes through Jurisdiction, so JurisdictionID must be set.
 			get
 			{
 				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("FilingStatusID", typeof(object));
-				if (result is IPrirorioJurisdictionFilingStatus)
+				if (result is int)
 				{
-					return (IPrirorioJurisdictionFilingStatus)result;
+					int filingStatusID = (int)result;
+					return Jurisdiction.FilingStatuses.GetJurisdictionFilingStatus(filingStatusID);
 				}
 
 				return null;
@@ -164,7 +165,7 @@ namespace Prirorio.Sdk
 				}
 				else
 				{
-					((IExternalEntityShellV2)this.Shell).SetPropertyValue("FilingStatusID", value);
+					((IExternalEntityShellV2)this.Shell).SetPropertyValue("FilingStatusID", value.PrimaryKey());
 				}
 			}
 		}
@@ -181,7 +182,7 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value);
+				((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value.PrimaryKey());
 			}
 		}
 		

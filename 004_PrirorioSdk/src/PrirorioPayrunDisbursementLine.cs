@@ -64,7 +64,7 @@ namespace Prirorio.Sdk
 			internal set 
 			{ 
 				// SqlDateTime.Null is stored as DBNull.Value; any other value is stored as is.
-				if( value == SqlDateTime.Null )
+				if( value.IsNull )
 					this.Shell.SetPropertyValue( "CreatedDate", DBNull.Value );
 					else this.Shell.SetPropertyValue( "CreatedDate", value );
 			}
@@ -110,7 +110,7 @@ namespace Prirorio.Sdk
 			internal set
 			{
 				// Passing SqlDateTime.Null clears the void date in the database.
-				if( value == SqlDateTime.Null )
+				if( value.IsNull )
 					this.Shell.SetPropertyValue( "VoidedDate", DBNull.Value );
 					else this.Shell.SetPropertyValue( "VoidedDate", value );
 			}
@@ -140,7 +140,7 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				if( value == SqlDateTime.Null )
+				if( value.IsNull )
 					this.Shell.SetPropertyValue( "ClearedDate", DBNull.Value );
 					else this.Shell.SetPropertyValue( "ClearedDate", value );
 			}

@@ -255,16 +255,19 @@ namespace Prirorio.Sdk
         {
             get
             {
-                // Read as object because the column may be null; the company earning is stored as
-                // the entity the setter was given.
+                // Read as object because the column may be null; only an int is resolved to a
+                // company earning.
                 Object o = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("CompanyEarningID", typeof(Object));
-                if (o is IPrirorioCompanyEarning)
+                if (o is int)
                 {
-                    return (IPrirorioCompanyEarning)o;
+                    int tmp = (int)o;
+                    // Resolved through the employee's company, so the identifier must belong to
+                    // that company's earnings.
+                    return this.SummaryLine.Employee.Company.Earnings.GetCompanyEarning(tmp);
                 }
                 else
                 {
-                    // A null column yields no company earning.
+                    // A null or non-integer column yields no company earning.
                     return null;
                 }
             }
@@ -278,7 +281,7 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CompanyEarningID", value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CompanyEarningID", value.PrimaryKey());
                 }
             }
         }

@@ -88,15 +88,15 @@ namespace Prirorio.Sdk
 			}
 			internal set 
 			{				
-				// The setter writes LineCheckDate while the getter reads CheckDate, so a value set
-				// here is not what the getter returns.
-				if (value == SqlDateTime.Null)
+				// The setter writes the CheckDate column that the getter reads; a null date is
+				// written as DBNull.
+				if (value.IsNull)
 				{
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("LineCheckDate", System.DBNull.Value);
+					((IExternalEntityShellV2)base.Shell).SetPropertyValue("CheckDate", System.DBNull.Value);
 				}
 				else
 				{
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("LineCheckDate", value);
+					((IExternalEntityShellV2)base.Shell).SetPropertyValue("CheckDate", value);
 				}
 				
 			}

@@ -95,13 +95,13 @@ namespace Prirorio.Sdk
             {
                 // A null date is written as DBNull so the nullable column is stored as empty
                 // rather than as a minimum date.
-                if (value == SqlDateTime.Null)
+                if (value.IsNull)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineCheckDate", DBNull.Value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CheckDate", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineCheckDate", value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CheckDate", value);
                 }
             }
         }
@@ -142,10 +142,9 @@ namespace Prirorio.Sdk
         {
             get
             {
-                // The column is read straight into an int, so this read relies on the column
-                // holding a value.
-                int jurisdictionID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("JurisdictionID", typeof(int));
-                return this.PayrollInstance.Jurisdictions.GetJurisdiction(jurisdictionID);
+                // Read as object because the column may be null; only an int is resolved.
+                object jurisdictionID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("JurisdictionID", typeof(object));
+                return jurisdictionID is int ? this.PayrollInstance.Jurisdictions.GetJurisdiction((int)jurisdictionID) : null;
             }
             internal set
             {
@@ -156,7 +155,7 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value.PrimaryKey());
                 }
             }
         }
@@ -182,8 +181,8 @@ namespace Prirorio.Sdk
         {
             get
             {
-                int taxTypeID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("TaxTypeID", typeof(int));
-                return this.PayrollInstance.TaxTypes.GetTaxType(taxTypeID);
+                object taxTypeID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("TaxTypeID", typeof(object));
+                return taxTypeID is int ? this.PayrollInstance.TaxTypes.GetTaxType((int)taxTypeID) : null;
             }
             internal set
             {
@@ -194,7 +193,7 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", value.PrimaryKey());
                 }
             }
         }
@@ -206,8 +205,8 @@ namespace Prirorio.Sdk
         {
             get
             {
-                int earningsTaxabilityID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsTaxabilityID", typeof(int));
-                return this.PayrollInstance.EarningTaxabilities.GetEarningTaxability(earningsTaxabilityID);
+                object earningsTaxabilityID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsTaxabilityID", typeof(object));
+                return earningsTaxabilityID is int ? this.PayrollInstance.EarningTaxabilities.GetEarningTaxability((int)earningsTaxabilityID) : null;
             }
             internal set
             {
@@ -218,7 +217,7 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", value);
+                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", value.PrimaryKey());
                 }
             }
         }

@@ -280,10 +280,11 @@ namespace Prirorio.Sdk
             object val = Shell.GetPropertyValue("CompanyTaxID",
                typeof(object));
 
-            // Stored as the company tax entity the setter was given.
-            if (val is IPrirorioCompanyTax)
+            // Stored as an int id and resolved through the employee's company taxes on each read.
+            if (val is int)
             {
-               return (IPrirorioCompanyTax)val;
+               int id = (int)val;
+               return this.SummaryLine.Employee.Company.Taxes.GetCompanyTax(id);
             }
             else
                return null;
@@ -294,7 +295,7 @@ namespace Prirorio.Sdk
             if (value == null)
                Shell.SetPropertyValue("CompanyTaxID", DBNull.Value);
             else
-               Shell.SetPropertyValue("CompanyTaxID", value);
+               Shell.SetPropertyValue("CompanyTaxID", value.PrimaryKey());
          }
       }
 

@@ -58,12 +58,12 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				// The setter writes "LineCheckDate" while the getter reads "CheckDate"; both names
-				// must stay in step with the generated columns if either is renamed.
-				if( value == SqlDateTime.Null )
-					this.Shell.SetPropertyValue( "LineCheckDate", DBNull.Value );
+				// The setter writes the "CheckDate" column that the getter reads; a null date is
+				// written as DBNull.
+				if( value.IsNull )
+					this.Shell.SetPropertyValue( "CheckDate", DBNull.Value );
 				else
-					this.Shell.SetPropertyValue( "LineCheckDate", value );
+					this.Shell.SetPropertyValue( "CheckDate", value );
 			}
 		}
 

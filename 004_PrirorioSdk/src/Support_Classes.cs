@@ -220,6 +220,10 @@ namespace Prirorio.Sdk
 			PayrollInstanceInternal payrollInstance,
 			IPrirorioBaseEntity parent)
 		{
+			// An employee with no jurisdiction list leaves the existing jurisdictions untouched.
+			if (data.JurisdictionList == null)
+				return;
+
 			// Load the collection
 			foreach (Prirorio.Sdk.Data.Definitions.EmployeeJurisdiction jurisdiction in data.JurisdictionList)
 			{
@@ -235,9 +239,9 @@ namespace Prirorio.Sdk
 				// date creates a separate record rather than overwriting the earlier period.
 				PrirorioEmployeeJurisdiction prirorioJurisdiction = (PrirorioEmployeeJurisdiction)this.GetEmployeeJurisdiction(employee, jurisdictionData, filingStatus, jurisdiction.EffectiveFromDate);
 
-				// When no record covers this jurisdiction, status and date, a new child is created
-				// under the owner.
-				if (prirorioJurisdiction == null)
+				// When no record covers this jurisdiction, status and date, or the record found
+				// starts on another date, a new child is created under the owner.
+				if (prirorioJurisdiction == null || prirorioJurisdiction.ValidFrom.Value != jurisdiction.EffectiveFromDate)
 					prirorioJurisdiction = (PrirorioEmployeeJurisdiction)CreateChildEntity();
 
 				// Load the jurisdiction refernce

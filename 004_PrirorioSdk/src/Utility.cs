@@ -19,12 +19,12 @@ namespace Prirorio.Sdk
 	        internal static readonly string SingleCodeSelect = "{0} = '{1}'";
 
         /// <summary>
-        /// Uses the current culture's default date format, so the filter text depends on the
-        /// culture in effect.
+        /// Uses the culture-invariant sortable date format, e.g. 2024-12-31T00:00:00, which a
+        /// filter reads the same under any culture.
         /// </summary>
         internal static string FormatDateForSelect(DateTime dt)
 	    {
-		    return dt.ToString();
+		    return dt.ToString("s", System.Globalization.CultureInfo.InvariantCulture);
 	    }
 
 	    /// <summary>
@@ -76,6 +76,7 @@ namespace Prirorio.Sdk
 				    al.Add((byte) byteRead);
 			    }
 		    }
+		    compressedzipStream.Close();
 		    byte[] ba = (byte[]) al.ToArray(typeof (byte));
 
 		    MemoryStream ms2 = new MemoryStream(ba);

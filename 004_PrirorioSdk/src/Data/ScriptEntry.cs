@@ -63,22 +63,26 @@ namespace Prirorio.Sdk.Data
 			bool foundScript = false;
 			foreach (string ResourceName in embeddedResources)
 			{
-				// The match ignores case and only needs the resource name to contain the filename,
-				// so the first such resource wins. An empty filename matches any resource.
-				if (ResourceName.ToLower().IndexOf(this.Filename.ToLower()) >= 0)
+				// The match ignores case and needs the resource name to be the filename or to end
+				// with it after a dot, so the first such resource wins.
+				if (("." + ResourceName.ToLower()).EndsWith("." + this.Filename.ToLower()))
 				{
 					foundScript = true;
 					Stream stream = ScriptConfiguration.Intance.ResourceAssembly.GetManifestResourceStream(ResourceName);
 
 					Byte[] buffer = new Byte[BUFFER_SIZE];
+					// One decoder for the whole stream keeps a character split across two reads whole.
+					Decoder decoder = Encoding.UTF8.GetDecoder();
+					char[] chars = new char[Encoding.UTF8.GetMaxCharCount(BUFFER_SIZE)];
 					StringBuilder builder = new StringBuilder();
 					int bytesRead = 0;
 					do
 					{
 						bytesRead = stream.Read(buffer, 0, buffer.Length);
-						builder.Append(Encoding.UTF8.GetString(buffer, 0, bytesRead));
+						builder.Append(chars, 0, decoder.GetChars(buffer, 0, bytesRead, chars, 0));
 						buffer = new Byte[BUFFER_SIZE];
 					} while (bytesRead > 0);
+					stream.Close();
 
 					_script = builder.ToString();
 					break;
@@ -124,11 +128,13 @@ namespace Prirorio.Sdk.Data
 				// Only exactly empty pieces are skipped; whitespace-only pieces still run.
 				if (sqlBatch != String.Empty)
 				{
-					command = new SqlCommand(sqlBatch, connection);
-					command.CommandType = CommandType.Text;
-					// The 600-second limit applies to each batch, not to the whole script.
-					command.CommandTimeout = 600; //10 Minute Timeout.
-					command.ExecuteNonQuery();
+					using (command = new SqlCommand(sqlBatch, connection))
+					{
+						command.CommandType = CommandType.Text;
+						// The 600-second limit applies to each batch, not to the whole script.
+						command.CommandTimeout = 600; //10 Minute Timeout.
+						command.ExecuteNonQuery();
+					}
 				}
 			}
 			// If any batch throws, PostExecute is not raised.
@@ -149,7 +155,8 @@ namespace Prirorio.Sdk.Data
 				if (sqlBatch != String.Empty)
 				{
 					writer.Write(sqlBatch);
-					// GO follows every batch so the file can be split the same way again.
+					// GO follows every batch on a line of its own so the file can be split the same way again.
+					if (!sqlBatch.EndsWith("\n")) writer.WriteLine();
 					writer.WriteLine("GO");
 				}
 			}

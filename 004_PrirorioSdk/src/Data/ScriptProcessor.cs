@@ -97,7 +97,7 @@ namespace Prirorio.Sdk.Data
                 throw new ScriptException(_messageNoXMLCatalogue);
 
             doc = new XmlDocument();
-            doc.Load(stream);
+            using (stream) doc.Load(stream);
 
             // Load all script entries.
             nodes = doc.SelectNodes("./scripts/script");

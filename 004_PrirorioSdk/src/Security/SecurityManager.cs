@@ -63,8 +63,8 @@ namespace Prirorio.Sdk.Security
 		#region Private methods
 
 		/// <summary>
-		/// Splits text such as "A=1; B" on ';' and '=' into cookie A with value 1 and cookie B with
-		/// no value. A part containing more than one '=' keeps its name but gets no value.
+		/// Splits text such as "A=1; B" on ';' and the first '=' into cookie A with value 1 and
+		/// cookie B with no value. A value may itself contain '=', as in "C=ab==".
 		/// </summary>
 		private void BuildCookieContainer(string cookieText, Uri uri)
 		{
@@ -82,7 +82,7 @@ namespace Prirorio.Sdk.Security
 			string[] cookies = cookieText.Split(';');
 			foreach (string cookie in cookies)
 			{
-				string[] pair = cookie.Split('=');
+				string[] pair = cookie.Split(new char[] { '=' }, 2);
 				Cookie temp = new Cookie();
 				temp.Name = pair[0].Trim();
 					
@@ -150,10 +150,10 @@ namespace Prirorio.Sdk.Security
 					{
 						case LoginMethod.Passport:
 							// Landing back on a Passport login page after submitting means the
-							// user name or password was rejected.
+							// user name or password was rejected, which ends the login.
 							if (IsPassportLoginPage(uri))
 							{
-								_error = PayrollExceptionType.InvalidPassportCredentials;
+								EndLoginProcess(PayrollExceptionType.InvalidPassportCredentials);
 							}
 							else
 							{
@@ -223,10 +223,10 @@ namespace Prirorio.Sdk.Security
 					switch (_state)
 					{
 						case LoginState.PassportLoginSubmitted:
-							_error = PayrollExceptionType.InvalidPassportCredentials;
+							EndLoginProcess(PayrollExceptionType.InvalidPassportCredentials);
 							break;
 						case LoginState.PayrollLoginSubmitted:
-							_error = PayrollExceptionType.InvalidPayrollCredentials;
+							EndLoginProcess(PayrollExceptionType.InvalidPayrollCredentials);
 							break;
 						default:
 							break;
@@ -389,6 +389,8 @@ namespace Prirorio.Sdk.Security
 			// Starts as LoginTimeout, so a signalled failure without any page load still reports a
 			// timeout.
 			_error = PayrollExceptionType.LoginTimeout;
+			// A signal left from an earlier login must not end this one.
+			_event.Reset();
 
 			LaunchBrowserAndNavigateToLoginUri(loginUri);
 		}
@@ -403,7 +405,10 @@ namespace Prirorio.Sdk.Security
 				_browser = null;
 			}
 
-			_thread.Abort();
+			if (_thread != null)
+			{
+				_thread.Abort();
+			}
 			_thread = null;
 			_cookieJar = null;
 			_currentUri = null;

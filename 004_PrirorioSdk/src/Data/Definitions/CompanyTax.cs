@@ -11,7 +11,7 @@ namespace Prirorio.Sdk.Data.Definitions
     /// serialized as an XML element in the schema namespace, so renaming a property or changing its
     /// order changes the wire format.
     /// </summary>
-    [DesignerCategory("code"), Serializable, XmlType(Namespace="http://sdk.example/schemas/v1/sdk"), DebuggerStepThrough, GeneratedCode("xsd", "2.0.50727.42")]
+    [DesignerCategory("code"), Serializable, XmlType(Namespace="http://payroll-service.example/schemas/v1/sdk"), DebuggerStepThrough, GeneratedCode("xsd", "2.0.50727.42")]
     public class CompanyTax : IPrirorioSynchronizationData
     {
         private string jurisdictionCodeField;

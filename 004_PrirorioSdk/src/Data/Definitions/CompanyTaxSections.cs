@@ -7,7 +7,7 @@ namespace Prirorio.Sdk.Data.Definitions
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://sdk.example/schemas/v1/sdk")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://payroll-service.example/schemas/v1/sdk")]
     public class ExperienceRates : IPrirorioSynchronizationData
     {
         private ExperienceRate[] experienceRatesListField;
@@ -30,7 +30,7 @@ namespace Prirorio.Sdk.Data.Definitions
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://sdk.example/schemas/v1/sdk")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://payroll-service.example/schemas/v1/sdk")]
     public class ExperienceRate : IPrirorioSynchronizationData
     {
         private decimal experienceRate1Field;
@@ -109,7 +109,7 @@ namespace Prirorio.Sdk.Data.Definitions
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://sdk.example/schemas/v1/sdk")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://payroll-service.example/schemas/v1/sdk")]
     public class FilingStatusCodes : IPrirorioSynchronizationData
     {
     }

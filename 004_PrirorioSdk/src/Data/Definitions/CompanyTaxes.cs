@@ -9,7 +9,7 @@ namespace Prirorio.Sdk.Data.Definitions
     /// <summary>
     /// Container for all of a company's tax entries, exchanged as a single synchronization payload.
     /// </summary>
-    [XmlType(Namespace="http://sdk.example/schemas/v1/sdk"), Serializable, DesignerCategory("code"), DebuggerStepThrough, GeneratedCode("xsd", "2.0.50727.42")]
+    [XmlType(Namespace="http://payroll-service.example/schemas/v1/sdk"), Serializable, DesignerCategory("code"), DebuggerStepThrough, GeneratedCode("xsd", "2.0.50727.42")]
     public class CompanyTaxes : IPrirorioSynchronizationData
     {
         private CompanyTax[] companyTaxListField;
