@@ -25,6 +25,8 @@ namespace Tests
         [Fact]
         public void RegistrarInstallsThenUninstallsTheAddIn()
         {
+            // Another product's key under the same vendor key outlives the uninstall.
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Prirorio\Other Product").Close();
             Assert.Equal(0, Registrar());
             Assert.NotNull(Registry.LocalMachine.OpenSubKey(MarkerKey));
             IAddInInstallerInformationV2 registration = Registration();
@@ -32,7 +34,8 @@ namespace Tests
             Assert.Equal("Prirorio.Sdk.PayrollInstaller", registration.InvokeType);
 
             Assert.Equal(0, Registrar("/U"));
-            Assert.Null(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Prirorio"));
+            Assert.Null(Registry.LocalMachine.OpenSubKey(MarkerKey));
+            Assert.NotNull(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Prirorio\Other Product"));
             Assert.Null(Registration());
         }
 

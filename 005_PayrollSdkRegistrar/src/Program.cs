@@ -66,11 +66,13 @@ namespace PayrollSdkRegistrar
                 // Writing under HKLM\SOFTWARE with write access needs administrator rights;
                 // without them this throws after the installer is already registered, and Main
                 // reports the error.
-                RegistryKey prirorioKey = Registry.LocalMachine.OpenSubKey("SOFTWARE",true).CreateSubKey("Prirorio");
-                // The add-in subkey under Prirorio is the marker that Install leaves behind;
-                // Uninstall deletes it along with its parent.
-                prirorioKey = prirorioKey.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin");
-                
+                using (RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("SOFTWARE",true))
+                using (RegistryKey prirorioKey = softwareKey.CreateSubKey("Prirorio"))
+                {
+                    // The add-in subkey under Prirorio is the marker that Install leaves behind;
+                    // Uninstall deletes it and nothing else.
+                    prirorioKey.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin").Close();
+                }
             }
         }
 
@@ -92,10 +94,9 @@ namespace PayrollSdkRegistrar
                 // registering.
                 manager.RemoveAddInInstaller(installer.AddInInstallerGuid);
 
-                // Uninstall removes the whole Prirorio tree, not just the add-in subkey that
-                // Install creates, so any other keys under it are lost too.
-                RegistryKey prirorioKey = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
-                prirorioKey.DeleteSubKeyTree("Prirorio");
+                // Uninstall removes only the add-in subkey that Install creates, so other keys under
+                // Prirorio stay; a marker that is already gone is no error.
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Prirorio\Microsoft Office Accounting 2007 PRIRORIO Payroll Addin", false);
             }
         }
     }
