@@ -39,7 +39,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).Payruns;
+                return _payrollInstanceInternal.Payruns;
             }
         }
 
@@ -58,7 +58,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).Companies;
+                return _payrollInstanceInternal.Companies;
             }
         }
 
@@ -89,7 +89,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).SmallBusinessInstance;
+                return _payrollInstanceInternal.SmallBusinessInstance;
             }
         }
 
@@ -105,11 +105,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).LoginCredential;
+                return _payrollInstanceInternal.LoginCredential;
             }
             set
             {
-                ((IPrirorioPayrollInstance)_payrollInstanceInternal).LoginCredential = value;
+                _payrollInstanceInternal.LoginCredential = value;
             }
         }
 
@@ -153,7 +153,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).EarningTaxabilities;
+                return _payrollInstanceInternal.EarningTaxabilities;
             }
         }
 
@@ -169,7 +169,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).DeductionTaxabilities;
+                return _payrollInstanceInternal.DeductionTaxabilities;
             }
         }
 
@@ -185,7 +185,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).TaxTypes;
+                return _payrollInstanceInternal.TaxTypes;
             }
         }
 
@@ -201,7 +201,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).Jurisdictions;
+                return _payrollInstanceInternal.Jurisdictions;
             }
         }
 
@@ -217,7 +217,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((IPrirorioPayrollInstance)_payrollInstanceInternal).Employees;
+                return _payrollInstanceInternal.Employees;
             }
         }
 
@@ -257,7 +257,7 @@ namespace Prirorio.Sdk
         /// </summary>
         public bool DownloadGL(string webUrl, object data)
         {
-            return ((ISbaPayrollV2)_payrollInstanceInternal).DownloadGL(webUrl, data);
+            return _payrollInstanceInternal.DownloadGL(webUrl, data);
         }
 
         /// <summary>
@@ -266,18 +266,18 @@ namespace Prirorio.Sdk
         /// </summary>
         public void Initialize(ISmallBusinessInstance smallBusinessInstance, object authInfo, object data)
         {
-            ((ISbaPayrollV2)_payrollInstanceInternal).Initialize(smallBusinessInstance, authInfo, data);
+            _payrollInstanceInternal.Initialize(smallBusinessInstance, authInfo, data);
         }
 
         public bool PromptForTimesheet
         {
             get
             {
-                return ((ISbaPayrollV2)_payrollInstanceInternal).PromptForTimesheet;
+                return _payrollInstanceInternal.PromptForTimesheet;
             }
             set
             {
-                ((ISbaPayrollV2)_payrollInstanceInternal).PromptForTimesheet = value;
+                _payrollInstanceInternal.PromptForTimesheet = value;
             }
         }
 
@@ -285,33 +285,33 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((ISbaPayrollV2)_payrollInstanceInternal).SendAllGLAccounts;
+                return _payrollInstanceInternal.SendAllGLAccounts;
             }
             set
             {
-                ((ISbaPayrollV2)_payrollInstanceInternal).SendAllGLAccounts = value;
+                _payrollInstanceInternal.SendAllGLAccounts = value;
             }
         }
 
         public void SyncOnLogin(string syncUrl, object data)
         {
-            ((ISbaPayrollV2)_payrollInstanceInternal).SyncOnLogin(syncUrl, data);
+            _payrollInstanceInternal.SyncOnLogin(syncUrl, data);
         }
 
         public void SyncOnLogout(string syncUrl, object data)
         {
-            ((ISbaPayrollV2)_payrollInstanceInternal).SyncOnLogout(syncUrl, data);
+            _payrollInstanceInternal.SyncOnLogout(syncUrl, data);
         }
 
         public Uri Uri
         {
             get
             {
-                return ((ISbaPayrollV2)_payrollInstanceInternal).Uri;
+                return _payrollInstanceInternal.Uri;
             }
             set
             {
-                ((ISbaPayrollV2)_payrollInstanceInternal).Uri = value;
+                _payrollInstanceInternal.Uri = value;
             }
         }
 
@@ -319,11 +319,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return ((ISbaPayrollV2)_payrollInstanceInternal).FirstTimeThrough;
+                return _payrollInstanceInternal.FirstTimeThrough;
             }
             set
             {
-                ((ISbaPayrollV2)_payrollInstanceInternal).FirstTimeThrough = value;
+                _payrollInstanceInternal.FirstTimeThrough = value;
             }
         }
 
