@@ -181,7 +181,7 @@ namespace Prirorio.Sdk
 				// returns null.
 				if (val is Int32) 
 				{
-					return ((IBaseView)this.SummaryLine.Employee.Deductions).GetByPrimaryKey((Int32)val) as IPrirorioEmployeeDeduction;
+					return this.SummaryLine.Employee.Deductions.GetByPrimaryKey((Int32)val) as IPrirorioEmployeeDeduction;
 				}
 				else 
 				{

@@ -32,7 +32,7 @@ namespace Prirorio.Sdk
 		public int CompanyTaxID
 		{
 			// Read-only; the ID lives in the shell under "ExternalChildEntityID".
-			get { return (int)((IExternalEntityShellV2)Shell).GetPropertyValue("ExternalChildEntityID", typeof(int)); }
+			get { return (int)Shell.GetPropertyValue("ExternalChildEntityID", typeof(int)); }
 		}
 
 		[FieldAttribute]
@@ -41,12 +41,12 @@ namespace Prirorio.Sdk
 			get
 			{
 				// Only the ID is stored, so the jurisdiction is looked up again on every read.
-				int id = (int)((IExternalEntityShellV2)Shell).GetPropertyValue("JurisdictionID", typeof(int));
+				int id = (int)Shell.GetPropertyValue("JurisdictionID", typeof(int));
 				return PayrollInstance.Jurisdictions.GetJurisdiction(id);
 			}
 			set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("JurisdictionID", value == null ? (object)DBNull.Value : value.PrimaryKey());
+				Shell.SetPropertyValue("JurisdictionID", value == null ? (object)DBNull.Value : value.PrimaryKey());
 			}
 		}
 
@@ -55,22 +55,22 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				int id = (int)((IExternalEntityShellV2)Shell).GetPropertyValue("TaxTypeID", typeof(int));
+				int id = (int)Shell.GetPropertyValue("TaxTypeID", typeof(int));
 				return PayrollInstance.TaxTypes.GetTaxType(id);
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("TaxTypeID", value == null ? (object)DBNull.Value : value.PrimaryKey());
+				Shell.SetPropertyValue("TaxTypeID", value == null ? (object)DBNull.Value : value.PrimaryKey());
 			}
 		}
 
 		[FieldAttribute]
 		public PrirorioTaxDepositFrequency DepositFrequency
 		{
-			get { return (PrirorioTaxDepositFrequency)((IExternalEntityShellV2)Shell).GetPropertyValue("DepositFrequency", typeof(PrirorioTaxDepositFrequency)); }
+			get { return (PrirorioTaxDepositFrequency)Shell.GetPropertyValue("DepositFrequency", typeof(PrirorioTaxDepositFrequency)); }
 			internal set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("DepositFrequency", value);
+				Shell.SetPropertyValue("DepositFrequency", value);
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace Prirorio.Sdk
 			{
 				// The column allows null, so the value is read as object; DBNull or any non-string
 				// value reads back as null.
-				object value = ((IExternalEntityShellV2)Shell).GetPropertyValue("IdentificationNumber", typeof(object));
+				object value = Shell.GetPropertyValue("IdentificationNumber", typeof(object));
 				if (value is string)
 				{
 					return (string)value;
@@ -94,11 +94,11 @@ namespace Prirorio.Sdk
 				// Null is stored as DBNull.Value so that the column is cleared.
 				if (value == null)
 				{
-					((IExternalEntityShellV2)Shell).SetPropertyValue("IdentificationNumber", System.DBNull.Value);
+					Shell.SetPropertyValue("IdentificationNumber", System.DBNull.Value);
 					return;
 				}
 
-				((IExternalEntityShellV2)Shell).SetPropertyValue("IdentificationNumber", value);
+				Shell.SetPropertyValue("IdentificationNumber", value);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				object value = ((IExternalEntityShellV2)Shell).GetPropertyValue("IdentificationNumberCheckDigit", typeof(object));
+				object value = Shell.GetPropertyValue("IdentificationNumberCheckDigit", typeof(object));
 				if (value is string)
 				{
 					return (string)value;
@@ -117,7 +117,7 @@ namespace Prirorio.Sdk
 			}
 			set
 			{
-				((IExternalEntityShellV2)Shell).SetPropertyValue("IdentificationNumberCheckDigit", value);
+				Shell.SetPropertyValue("IdentificationNumberCheckDigit", value);
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace Prirorio.Sdk
 		public override IList<IExternalChildViewV2> GetChildViews()
 		{
 			IList<IExternalChildViewV2> childViews = base.GetChildViews();
-			childViews.Add((IExternalChildViewV2)ExperienceRates);
+			childViews.Add(ExperienceRates);
 			return childViews;
 		}
 
@@ -156,7 +156,7 @@ namespace Prirorio.Sdk
 				// The view is created once per instance and reused after that.
 				if (_rates == null)
 				{
-					_rates = (IPrirorioExperienceRateView)((IExternalEntityShellV2)Shell).CreateChildView(typeof(PrirorioExperienceRateView));
+					_rates = (IPrirorioExperienceRateView)Shell.CreateChildView(typeof(PrirorioExperienceRateView));
 				}
 
 				return _rates;

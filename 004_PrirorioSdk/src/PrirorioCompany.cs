@@ -127,10 +127,10 @@ namespace Prirorio.Sdk
             // children are appended after the base entries, in the same order as GetChildTypes.
             IList<IExternalChildViewV2> children = base.GetChildViews();
             
-            children.Add((IExternalChildViewV2)BankAccounts);
-            children.Add((IExternalChildViewV2)Deductions);
-            children.Add((IExternalChildViewV2)Earnings);
-            children.Add((IExternalChildViewV2)Taxes);
+            children.Add(BankAccounts);
+            children.Add(Deductions);
+            children.Add(Earnings);
+            children.Add(Taxes);
             return children;
         }
         #endregion

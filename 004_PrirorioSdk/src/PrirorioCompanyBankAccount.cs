@@ -36,7 +36,7 @@ namespace Prirorio.Sdk
 		{
 			// The child key is read from the shell's generic ExternalChildEntityID column rather
 			// than from a field of its own.
-			get { return (int)((IExternalEntityShellV2)base.Shell).GetPropertyValue("ExternalChildEntityID",typeof(int)); }
+			get { return (int)base.Shell.GetPropertyValue("ExternalChildEntityID",typeof(int)); }
 		}
 
 		/// <summary>
@@ -45,29 +45,29 @@ namespace Prirorio.Sdk
 		[Field(Length=10)]
 		public string BankCode
 		{
-			get { return (string)((IExternalEntityShellV2)base.Shell).GetPropertyValue("BankCode",typeof(string)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("BankCode",value); }
+			get { return (string)base.Shell.GetPropertyValue("BankCode",typeof(string)); }
+			internal set { base.Shell.SetPropertyValue("BankCode",value); }
 		}
 		
 		[Field(Length=17)]
 		public string BankAccountNo
 		{
-			get { return (string)((IExternalEntityShellV2)base.Shell).GetPropertyValue("BankAccountNo",typeof(string)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("BankAccountNo",value); }
+			get { return (string)base.Shell.GetPropertyValue("BankAccountNo",typeof(string)); }
+			internal set { base.Shell.SetPropertyValue("BankAccountNo",value); }
 		}
 		
 		[Field(Length=40)]
 		public string BankName
 		{
-			get { return (string)((IExternalEntityShellV2)base.Shell).GetPropertyValue("BankName",typeof(string)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("BankName",value); }
+			get { return (string)base.Shell.GetPropertyValue("BankName",typeof(string)); }
+			internal set { base.Shell.SetPropertyValue("BankName",value); }
 		}
 
 		[Field(Length=9)]
 		public string BankTransitNo
 		{
-			get { return (string)((IExternalEntityShellV2)base.Shell).GetPropertyValue("BankTransitNo",typeof(string)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("BankTransitNo",value); }
+			get { return (string)base.Shell.GetPropertyValue("BankTransitNo",typeof(string)); }
+			internal set { base.Shell.SetPropertyValue("BankTransitNo",value); }
 		}
 
 		public IPrirorioCompany Company
@@ -81,8 +81,8 @@ namespace Prirorio.Sdk
 		public SqlDateTime ValidFrom
 		{
 			// ValidFrom has no such check, since its Field attribute does not allow nulls.
-			get { return (SqlDateTime)((IExternalEntityShellV2)base.Shell).GetPropertyValue("ValidFrom",typeof(SqlDateTime)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("ValidFrom",value); }
+			get { return (SqlDateTime)base.Shell.GetPropertyValue("ValidFrom",typeof(SqlDateTime)); }
+			internal set { base.Shell.SetPropertyValue("ValidFrom",value); }
 		}
 
 		[Field(IsNotNull=false)]
@@ -92,13 +92,13 @@ namespace Prirorio.Sdk
 			{ 
 				// ValidTo is the only nullable column here; a DBNull from the shell is mapped to
 				// SqlDateTime.Null, because a straight cast of DBNull to SqlDateTime would throw.
-				Object obj = ((IExternalEntityShellV2)base.Shell).GetPropertyValue("ValidTo",typeof(SqlDateTime));
+				Object obj = base.Shell.GetPropertyValue("ValidTo",typeof(SqlDateTime));
 				if(obj is DBNull)
 					return SqlDateTime.Null;
 				else
 					return (SqlDateTime)obj; 
 			}
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("ValidTo",value); }
+			internal set { base.Shell.SetPropertyValue("ValidTo",value); }
 		}
 
 		#endregion //Internal properties

@@ -15,7 +15,7 @@ namespace Prirorio.Sdk
    /// </summary>
    [MBS.SmallBusinessAccounting.Entity(GenerateCreate=true, GenerateUpdate=true, GenerateDelete=true, GenerateRetrieve=true,
       CreatePostSaveSproc=true,
-      EnumTypes=new object[]{(int)10002},
+      EnumTypes=new object[]{10002},
       ViewType=typeof(PrirorioCompanyDeductionView))]
    [MBS.SmallBusinessAccounting.Sql()]
    internal sealed class PrirorioCompanyDeduction : PrirorioBaseChildEntity, IPrirorioCompanyDeduction

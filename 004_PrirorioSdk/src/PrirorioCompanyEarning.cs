@@ -16,7 +16,7 @@ namespace Prirorio.Sdk
    /// </summary>
    [MBS.SmallBusinessAccounting.Entity(GenerateCreate=true, GenerateUpdate=true, GenerateDelete=true, GenerateRetrieve=true,
       CreatePostSaveSproc=true,
-      EnumTypes=new object[]{(int)10003},
+      EnumTypes=new object[]{10003},
       ViewType=typeof(PrirorioCompanyEarningView))]
    [MBS.SmallBusinessAccounting.Sql()]
    internal sealed class PrirorioCompanyEarning : PrirorioBaseChildEntity, IPrirorioCompanyEarning

@@ -47,8 +47,8 @@ namespace Prirorio.Sdk
 		{
 			// Each value is kept in the shell under this string name, so renaming the property
 			// alone does not change what is read or written.
-			get { return (bool)((IExternalEntityShellV2)this.Shell).GetPropertyValue("CafeteriaPlan", typeof(bool)); }
-			internal set { ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CafeteriaPlan", value); }
+			get { return (bool)this.Shell.GetPropertyValue("CafeteriaPlan", typeof(bool)); }
+			internal set { this.Shell.SetPropertyValue("CafeteriaPlan", value); }
 		}
 
 
@@ -56,30 +56,30 @@ namespace Prirorio.Sdk
 		[Field]
 		public bool FringeBenefit
 		{
-            get { return (bool)((IExternalEntityShellV2)this.Shell).GetPropertyValue("FringeBenefit", typeof(bool)); }
-            internal set { ((IExternalEntityShellV2)this.Shell).SetPropertyValue("FringeBenefit", value); }
+            get { return (bool)this.Shell.GetPropertyValue("FringeBenefit", typeof(bool)); }
+            internal set { this.Shell.SetPropertyValue("FringeBenefit", value); }
 		}
 
 		// Length caps the code at 10 characters; Description is capped at 40.
 		[Field( Length = 10 )]
 		public string Code
 		{
-			get { return (string)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Code", typeof(string)); }
-			internal set { ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Code", value); }
+			get { return (string)this.Shell.GetPropertyValue("Code", typeof(string)); }
+			internal set { this.Shell.SetPropertyValue("Code", value); }
 		}
 
 		public Int32 SupportingTableID
 		{
             // Read from the shell's "ExternalEntityID" value, not one named after this property,
             // and there is no setter, so it cannot be changed through this type.
-            get { return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ExternalEntityID", typeof(int)); }
+            get { return (int)this.Shell.GetPropertyValue("ExternalEntityID", typeof(int)); }
 		}
 
 		[Field( Length = 40 )]
 		public string Description
 		{
-			get { return (string)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Description", typeof(string)); }
-			internal set { ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Description", value); }
+			get { return (string)this.Shell.GetPropertyValue("Description", typeof(string)); }
+			internal set { this.Shell.SetPropertyValue("Description", value); }
 		}
 
 	} //end: class PrirorioEarningsTaxability

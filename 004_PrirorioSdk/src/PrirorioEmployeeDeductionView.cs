@@ -146,7 +146,7 @@ namespace Prirorio.Sdk
                 // exactly one company. Having no company throws. The lookup does not depend on the
                 // loop and runs again for every deduction.
                 PrirorioCompany company = (PrirorioCompany)
-                    payrollInstance.Companies.GetCompany(((IBaseView) payrollInstance.Companies).DataView.Table.Rows[0]);
+                    payrollInstance.Companies.GetCompany(payrollInstance.Companies.DataView.Table.Rows[0]);
 
 				IPrirorioEmployee employee = (IPrirorioEmployee) parent;
 

@@ -24,7 +24,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ExternalChildEntityID", typeof(int));
+                return (int)this.Shell.GetPropertyValue("ExternalChildEntityID", typeof(int));
             }
         }
 
@@ -33,11 +33,11 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				return (bool)((IExternalEntityShellV2)this.Shell).GetPropertyValue("SUIState", typeof(bool));
+				return (bool)this.Shell.GetPropertyValue("SUIState", typeof(bool));
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("SUIState", value);
+				this.Shell.SetPropertyValue("SUIState", value);
 			}
 	        }
 
@@ -46,11 +46,11 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				return (bool)((IExternalEntityShellV2)this.Shell).GetPropertyValue("SDIState", typeof(bool));
+				return (bool)this.Shell.GetPropertyValue("SDIState", typeof(bool));
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("SDIState", value);
+				this.Shell.SetPropertyValue("SDIState", value);
 			}
 	        }
 
@@ -61,16 +61,16 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("Residency", typeof(object));
+				object result = this.Shell.GetPropertyValue("Residency", typeof(object));
 				if (result is PrirorioJurisdictionResidency)
 				{
 					return (PrirorioJurisdictionResidency)result;
 				}
-				return (PrirorioJurisdictionResidency)0;
+				return PrirorioJurisdictionResidency.None;
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("Residency", value);
+				this.Shell.SetPropertyValue("Residency", value);
 			}
 		}
 
@@ -80,7 +80,7 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("TotalAllowances", typeof(object));
+				object result = this.Shell.GetPropertyValue("TotalAllowances", typeof(object));
 				if (result is DBNull)
 				{
 					return 0;
@@ -90,7 +90,7 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("TotalAllowances", value);
+				this.Shell.SetPropertyValue("TotalAllowances", value);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace Prirorio.Sdk
 			// A null column reads as 0, so "not set" and "zero" cannot be told apart.
 			get
 			{
-				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("AdditionalWitheldAmount", typeof(object));
+				object result = this.Shell.GetPropertyValue("AdditionalWitheldAmount", typeof(object));
 				if (result is DBNull)
 				{
 					return 0.0M;
@@ -113,7 +113,7 @@ namespace Prirorio.Sdk
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("AdditionalWitheldAmount", value);
+				this.Shell.SetPropertyValue("AdditionalWitheldAmount", value);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace Prirorio.Sdk
             // A null column reads as 0.
             get
             {
-                object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("PersonalExemptAmount", typeof(object));
+                object result = this.Shell.GetPropertyValue("PersonalExemptAmount", typeof(object));
                 if (result is DBNull)
                 {
                     return 0.0M;
@@ -133,7 +133,7 @@ namespace Prirorio.Sdk
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("PersonalExemptAmount", value);
+                this.Shell.SetPropertyValue("PersonalExemptAmount", value);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Prirorio.Sdk
 			// yields null. The lookup goes through Jurisdiction, so JurisdictionID must be set.
 			get
 			{
-				object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("FilingStatusID", typeof(object));
+				object result = this.Shell.GetPropertyValue("FilingStatusID", typeof(object));
 				if (result is int)
 				{
 					int filingStatusID = (int)result;
@@ -161,11 +161,11 @@ namespace Prirorio.Sdk
 				// A null filing status is stored as DBNull so the column is cleared.
 				if (value == null)
 				{
-					((IExternalEntityShellV2)this.Shell).SetPropertyValue("FilingStatusID", DBNull.Value);
+					this.Shell.SetPropertyValue("FilingStatusID", DBNull.Value);
 				}
 				else
 				{
-					((IExternalEntityShellV2)this.Shell).SetPropertyValue("FilingStatusID", value.PrimaryKey());
+					this.Shell.SetPropertyValue("FilingStatusID", value.PrimaryKey());
 				}
 			}
 		}
@@ -177,12 +177,12 @@ namespace Prirorio.Sdk
 			{
 				// JurisdictionID is read as a non-null int and resolved against the payroll
 				// instance's jurisdictions.
-				int jurisdictionID = (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("JurisdictionID", typeof(int));
+				int jurisdictionID = (int)this.Shell.GetPropertyValue("JurisdictionID", typeof(int));
 				return this.PayrollInstance.Jurisdictions.GetJurisdiction(jurisdictionID);
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value.PrimaryKey());
+				this.Shell.SetPropertyValue("JurisdictionID", value.PrimaryKey());
 			}
 		}
 		
@@ -203,11 +203,11 @@ namespace Prirorio.Sdk
 		{
 			get
 			{
-				return (SqlDateTime)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ValidFrom", typeof(SqlDateTime));
+				return (SqlDateTime)this.Shell.GetPropertyValue("ValidFrom", typeof(SqlDateTime));
 			}
 			internal set
 			{
-				((IExternalEntityShellV2)this.Shell).SetPropertyValue("ValidFrom", value);
+				this.Shell.SetPropertyValue("ValidFrom", value);
 			}
         }
 
@@ -217,7 +217,7 @@ namespace Prirorio.Sdk
             // A null column becomes SqlDateTime.Null, meaning an open-ended range.
             get
             {
-                object result = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("ValidTo", typeof(object));
+                object result = this.Shell.GetPropertyValue("ValidTo", typeof(object));
                 if (result is DBNull)
                 {
                     return SqlDateTime.Null;
@@ -226,7 +226,7 @@ namespace Prirorio.Sdk
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("ValidTo", value);
+                this.Shell.SetPropertyValue("ValidTo", value);
             }
         }
         #endregion

@@ -85,11 +85,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Account", typeof(int));
+                return (int)this.Shell.GetPropertyValue("Account", typeof(int));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Account", value);
+                this.Shell.SetPropertyValue("Account", value);
             }
         }
 
@@ -100,11 +100,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Credit", typeof(decimal));
+                return (decimal)this.Shell.GetPropertyValue("Credit", typeof(decimal));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Credit", value);
+                this.Shell.SetPropertyValue("Credit", value);
             }
         }
 
@@ -113,11 +113,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Debit", typeof(decimal));
+                return (decimal)this.Shell.GetPropertyValue("Debit", typeof(decimal));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Debit", value);
+                this.Shell.SetPropertyValue("Debit", value);
             }
         }
 
@@ -127,11 +127,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (PrirorioGLLineType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("LineType", typeof(PrirorioGLLineType));
+                return (PrirorioGLLineType)this.Shell.GetPropertyValue("LineType", typeof(PrirorioGLLineType));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineType", value);
+                this.Shell.SetPropertyValue("LineType", value);
             }
         }
 

@@ -48,7 +48,7 @@ namespace Prirorio.Sdk
             // together with this line.
             IList<IExternalChildViewV2> childViews;
             childViews = base.GetChildViews();
-            childViews.Add((IExternalChildViewV2)this.GLTransactions);
+            childViews.Add(this.GLTransactions);
             return childViews;
         }
 
@@ -76,7 +76,7 @@ namespace Prirorio.Sdk
             // The host's child-entity key serves as the pay-run line identifier.
             get
             {
-                return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ExternalChildEntityID", typeof(int));
+                return (int)this.Shell.GetPropertyValue("ExternalChildEntityID", typeof(int));
             }
         }
 
@@ -85,11 +85,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Amount", typeof(decimal));
+                return (decimal)this.Shell.GetPropertyValue("Amount", typeof(decimal));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Amount", value);
+                this.Shell.SetPropertyValue("Amount", value);
             }
         }
 
@@ -101,7 +101,7 @@ namespace Prirorio.Sdk
             {
                 // Read as object so a null column can be detected instead of throwing on a decimal
                 // cast.
-                Object o = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("YearToDateAmount", typeof(Object));
+                Object o = this.Shell.GetPropertyValue("YearToDateAmount", typeof(Object));
                 if (o is decimal)
                 {
                     return (decimal)o;
@@ -114,7 +114,7 @@ namespace Prirorio.Sdk
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("YearToDateAmount", value);
+                this.Shell.SetPropertyValue("YearToDateAmount", value);
             }
         }
 
@@ -123,11 +123,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (PrirorioPayrunLineType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("LineType", typeof(PrirorioPayrunLineType));
+                return (PrirorioPayrunLineType)this.Shell.GetPropertyValue("LineType", typeof(PrirorioPayrunLineType));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineType", value);
+                this.Shell.SetPropertyValue("LineType", value);
             }
         }
 
@@ -137,11 +137,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("LineHours", typeof(decimal));
+                return (decimal)this.Shell.GetPropertyValue("LineHours", typeof(decimal));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineHours", value);
+                this.Shell.SetPropertyValue("LineHours", value);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Prirorio.Sdk
                 // view, so changes made through it stay together.
                 if (this._gLTransactions == null)
                 {
-                    this._gLTransactions = (IPrirorioGLTransView)((IExternalEntityShellV2)this.Shell).CreateChildView(typeof(PrirorioGLTransView));
+                    this._gLTransactions = (IPrirorioGLTransView)this.Shell.CreateChildView(typeof(PrirorioGLTransView));
                 }
                 return this._gLTransactions;
             }
@@ -234,7 +234,7 @@ namespace Prirorio.Sdk
             get
             {
                 // Read as object so a DBNull can be told apart before the decimal cast.
-                Object o = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("DisplayRate", typeof(Object));
+                Object o = this.Shell.GetPropertyValue("DisplayRate", typeof(Object));
                 if (o is DBNull)
                 {
                     return 0;
@@ -246,7 +246,7 @@ namespace Prirorio.Sdk
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("DisplayRate", value);
+                this.Shell.SetPropertyValue("DisplayRate", value);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Prirorio.Sdk
             {
                 // Read as object because the column may be null; only an int is resolved to a
                 // company earning.
-                Object o = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("CompanyEarningID", typeof(Object));
+                Object o = this.Shell.GetPropertyValue("CompanyEarningID", typeof(Object));
                 if (o is int)
                 {
                     int tmp = (int)o;
@@ -277,11 +277,11 @@ namespace Prirorio.Sdk
                 // A null company earning clears the column with DBNull.
                 if (value == null)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CompanyEarningID", DBNull.Value);
+                    this.Shell.SetPropertyValue("CompanyEarningID", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CompanyEarningID", value.PrimaryKey());
+                    this.Shell.SetPropertyValue("CompanyEarningID", value.PrimaryKey());
                 }
             }
         }

@@ -65,8 +65,8 @@ namespace Prirorio.Sdk
 		[Field(DBDataType="decimal(15,6)")]
 		public decimal Amount
 		{
-			get { return (decimal)((IExternalEntityShellV2)base.Shell).GetPropertyValue("Amount",typeof(decimal)); }
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("Amount",value); }
+			get { return (decimal)base.Shell.GetPropertyValue("Amount",typeof(decimal)); }
+			internal set { base.Shell.SetPropertyValue("Amount",value); }
 		}
 
 		[Field(IsNotNull=false)]
@@ -76,7 +76,7 @@ namespace Prirorio.Sdk
 			{
 				// A null line date falls back to the owning summary line's check date, so callers
 				// always see a date when the summary has one.
-				SqlDateTime value = (SqlDateTime)((IExternalEntityShellV2)base.Shell).GetPropertyValue("CheckDate", typeof(SqlDateTime));
+				SqlDateTime value = (SqlDateTime)base.Shell.GetPropertyValue("CheckDate", typeof(SqlDateTime));
 				if (value.IsNull || value == SqlDateTime.Null)
 				{
 					return this.SummaryLine.CheckDate;
@@ -92,11 +92,11 @@ namespace Prirorio.Sdk
 				// written as DBNull.
 				if (value.IsNull)
 				{
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("CheckDate", System.DBNull.Value);
+					base.Shell.SetPropertyValue("CheckDate", System.DBNull.Value);
 				}
 				else
 				{
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("CheckDate", value);
+					base.Shell.SetPropertyValue("CheckDate", value);
 				}
 				
 			}
@@ -134,7 +134,7 @@ namespace Prirorio.Sdk
 		/// </summary>
 		public int PayrunTaxabilityLineID
 		{
-			get { return (int) ((IExternalEntityShellV2)base.Shell).GetPropertyValue("ExternalChildEntityID", typeof(int));}			
+			get { return (int) base.Shell.GetPropertyValue("ExternalChildEntityID", typeof(int));}			
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Prirorio.Sdk
 			{ 
 				// The shell value is read as an object and returned only when it is a
 				// PrirorioJurisdiction; DBNull or any other value reads back as null.
-				Object obj = ((IExternalEntityShellV2)base.Shell).GetPropertyValue("JurisdictionID",typeof(Object));
+				Object obj = base.Shell.GetPropertyValue("JurisdictionID",typeof(Object));
 				if(obj is PrirorioJurisdiction)
 					return (PrirorioJurisdiction) obj;
 				else
@@ -158,9 +158,9 @@ namespace Prirorio.Sdk
 				// A null jurisdiction is stored as DBNull so the nullable column is written as
 				// empty.
 				if(value == null)
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("JurisdictionID",(Object)System.DBNull.Value);
+					base.Shell.SetPropertyValue("JurisdictionID",System.DBNull.Value);
 				else
-					((IExternalEntityShellV2)base.Shell).SetPropertyValue("JurisdictionID",(Object)value);
+					base.Shell.SetPropertyValue("JurisdictionID",value);
 			}
 		}
 
@@ -170,8 +170,8 @@ namespace Prirorio.Sdk
 		[Field]
 		public PrirorioPayrunTaxabilityLineType LineType
 		{
-			get { return (PrirorioPayrunTaxabilityLineType) ((IExternalEntityShellV2)base.Shell).GetPropertyValue("LineType",typeof(PrirorioPayrunTaxabilityLineType));}
-			internal set { ((IExternalEntityShellV2)base.Shell).SetPropertyValue("LineType",value);}
+			get { return (PrirorioPayrunTaxabilityLineType) base.Shell.GetPropertyValue("LineType",typeof(PrirorioPayrunTaxabilityLineType));}
+			internal set { base.Shell.SetPropertyValue("LineType",value);}
 		}
 
 		#endregion IPrirorioPayrunTaxabilityLine Members

@@ -65,11 +65,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (decimal)((IExternalEntityShellV2)this.Shell).GetPropertyValue("Amount", typeof(decimal));
+                return (decimal)this.Shell.GetPropertyValue("Amount", typeof(decimal));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("Amount", value);
+                this.Shell.SetPropertyValue("Amount", value);
             }
         }
 
@@ -81,7 +81,7 @@ namespace Prirorio.Sdk
             {
                 // Reading the column as SqlDateTime lets a database null arrive as
                 // SqlDateTime.Null instead of throwing on the cast.
-                SqlDateTime checkDate = (SqlDateTime)((IExternalEntityShellV2)this.Shell).GetPropertyValue("CheckDate", typeof(SqlDateTime));
+                SqlDateTime checkDate = (SqlDateTime)this.Shell.GetPropertyValue("CheckDate", typeof(SqlDateTime));
                 // Both tests are kept; either one sends the read to the summary line's date.
                 if (checkDate.IsNull || checkDate == SqlDateTime.Null)
                 {
@@ -97,11 +97,11 @@ namespace Prirorio.Sdk
                 // rather than as a minimum date.
                 if (value.IsNull)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CheckDate", DBNull.Value);
+                    this.Shell.SetPropertyValue("CheckDate", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("CheckDate", value);
+                    this.Shell.SetPropertyValue("CheckDate", value);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (int)((IExternalEntityShellV2)this.Shell).GetPropertyValue("ExternalChildEntityID", typeof(int));
+                return (int)this.Shell.GetPropertyValue("ExternalChildEntityID", typeof(int));
             }
         }
 
@@ -143,7 +143,7 @@ namespace Prirorio.Sdk
             get
             {
                 // Read as object because the column may be null; only an int is resolved.
-                object jurisdictionID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("JurisdictionID", typeof(object));
+                object jurisdictionID = this.Shell.GetPropertyValue("JurisdictionID", typeof(object));
                 return jurisdictionID is int ? this.PayrollInstance.Jurisdictions.GetJurisdiction((int)jurisdictionID) : null;
             }
             internal set
@@ -151,11 +151,11 @@ namespace Prirorio.Sdk
                 // A null jurisdiction clears the column with DBNull.
                 if (value == null)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", DBNull.Value);
+                    this.Shell.SetPropertyValue("JurisdictionID", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("JurisdictionID", value.PrimaryKey());
+                    this.Shell.SetPropertyValue("JurisdictionID", value.PrimaryKey());
                 }
             }
         }
@@ -166,11 +166,11 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (PrirorioPayrunTaxabilityLineType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("LineType", typeof(PrirorioPayrunTaxabilityLineType));
+                return (PrirorioPayrunTaxabilityLineType)this.Shell.GetPropertyValue("LineType", typeof(PrirorioPayrunTaxabilityLineType));
             }
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("LineType", value);
+                this.Shell.SetPropertyValue("LineType", value);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                object taxTypeID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("TaxTypeID", typeof(object));
+                object taxTypeID = this.Shell.GetPropertyValue("TaxTypeID", typeof(object));
                 return taxTypeID is int ? this.PayrollInstance.TaxTypes.GetTaxType((int)taxTypeID) : null;
             }
             internal set
@@ -189,11 +189,11 @@ namespace Prirorio.Sdk
                 // A null tax type clears the column with DBNull.
                 if (value == null)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", DBNull.Value);
+                    this.Shell.SetPropertyValue("TaxTypeID", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("TaxTypeID", value.PrimaryKey());
+                    this.Shell.SetPropertyValue("TaxTypeID", value.PrimaryKey());
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace Prirorio.Sdk
         {
             get
             {
-                object earningsTaxabilityID = ((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsTaxabilityID", typeof(object));
+                object earningsTaxabilityID = this.Shell.GetPropertyValue("EarningsTaxabilityID", typeof(object));
                 return earningsTaxabilityID is int ? this.PayrollInstance.EarningTaxabilities.GetEarningTaxability((int)earningsTaxabilityID) : null;
             }
             internal set
@@ -213,11 +213,11 @@ namespace Prirorio.Sdk
                 // A null taxability clears the column with DBNull.
                 if (value == null)
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", DBNull.Value);
+                    this.Shell.SetPropertyValue("EarningsTaxabilityID", DBNull.Value);
                 }
                 else
                 {
-                    ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsTaxabilityID", value.PrimaryKey());
+                    this.Shell.SetPropertyValue("EarningsTaxabilityID", value.PrimaryKey());
                 }
             }
         }
@@ -228,12 +228,12 @@ namespace Prirorio.Sdk
         {
             get
             {
-                return (PrirorioEarningsReportabilityType)((IExternalEntityShellV2)this.Shell).GetPropertyValue("EarningsReportabilityType", typeof(PrirorioEarningsReportabilityType));
+                return (PrirorioEarningsReportabilityType)this.Shell.GetPropertyValue("EarningsReportabilityType", typeof(PrirorioEarningsReportabilityType));
             }
 
             internal set
             {
-                ((IExternalEntityShellV2)this.Shell).SetPropertyValue("EarningsReportabilityType", value);
+                this.Shell.SetPropertyValue("EarningsReportabilityType", value);
             }
         }
 

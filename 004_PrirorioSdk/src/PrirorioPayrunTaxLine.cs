@@ -14,7 +14,7 @@ namespace Prirorio.Sdk
    /// </summary>
    [MBS.SmallBusinessAccounting.Entity(GenerateCreate=true, GenerateUpdate=true, GenerateDelete=true, GenerateRetrieve=true,
       CreatePostSaveSproc=true, 
-      EnumTypes=new object[]{(int)10021},
+      EnumTypes=new object[]{10021},
       IsDenormalized=false,
       ViewType=typeof(PrirorioPayrunTaxView))]
    [MBS.SmallBusinessAccounting.Sql()]
@@ -40,7 +40,7 @@ namespace Prirorio.Sdk
       public override IList<MBS.SmallBusinessAccounting.IExternalChildViewV2> GetChildViews()
       {
          IList<MBS.SmallBusinessAccounting.IExternalChildViewV2> childviews = base.GetChildViews();
-         childviews.Add((MBS.SmallBusinessAccounting.IExternalChildViewV2) GLTransactions);
+         childviews.Add(GLTransactions);
          return childviews;
       }
 
@@ -77,7 +77,7 @@ namespace Prirorio.Sdk
       public System.Decimal YearToDateAmount
       {
          get {
-            object val = (object) Shell.GetPropertyValue("YearToDateAmount", 
+            object val = Shell.GetPropertyValue("YearToDateAmount", 
                typeof(object));
             if (val is System.Decimal)
                return (Decimal) val;

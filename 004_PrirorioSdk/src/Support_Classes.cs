@@ -132,7 +132,7 @@ namespace Prirorio.Sdk
 			// first row that Select returns is used.
 			string query = string.Format(
 				"JurisdictionID = {0} And ValidFrom <= '{1}' And (ValidTo Is Null Or ValidTo >= '{1}')",
-				((IPrirorioBaseEntity)jurisdiction).PrimaryKey(),
+				jurisdiction.PrimaryKey(),
 				Utility.FormatDateForSelect(effectiveDate));
 
 			DataRow[] foundRows = DataTable.Select(query);
@@ -157,7 +157,7 @@ namespace Prirorio.Sdk
 				query = string.Format(
 					"ExternalOwnerEntityID = {0} And JurisdictionID = {1} And FilingStatusID Is Null And ValidFrom <= '{2}' And (ValidTo Is Null Or ValidTo >= '{2}')",
 					employee.EmployeeID,
-					((IPrirorioBaseEntity)jurisdiction).PrimaryKey(),
+					jurisdiction.PrimaryKey(),
 					Utility.FormatDateForSelect(effectiveDate));
 			}
 			else
@@ -165,8 +165,8 @@ namespace Prirorio.Sdk
 				query = string.Format(
 				"ExternalOwnerEntityID = {0} And JurisdictionID = {1} And FilingStatusID = {2} And ValidFrom <= '{3}' And (ValidTo Is Null Or ValidTo >= '{3}')",
 				employee.EmployeeID,
-				((IPrirorioBaseEntity)jurisdiction).PrimaryKey(),
-				((IPrirorioBaseEntity)filingStatus).PrimaryKey(),
+				jurisdiction.PrimaryKey(),
+				filingStatus.PrimaryKey(),
 				Utility.FormatDateForSelect(effectiveDate));
 			}
 

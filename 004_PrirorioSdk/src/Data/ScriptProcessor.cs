@@ -151,7 +151,7 @@ namespace Prirorio.Sdk.Data
                             catch (SqlException ex)
                             {
                                 // Script refers incorrect ConnectionString object.
-                                throw new ScriptException(_messageInvalidConnectionString, (Exception)ex);
+                                throw new ScriptException(_messageInvalidConnectionString, ex);
                             }
 
                             // All scripts share one open connection and no transaction is opened

@@ -314,7 +314,7 @@ namespace Prirorio.Sdk.Security
         {
             // Must be set before Run, because the Load handler navigates to this address.
             _loginUri = payrollServiceUri;
-            System.Windows.Forms.Application.Run((Form)(this));
+            System.Windows.Forms.Application.Run(this);
         }
         #endregion
 
