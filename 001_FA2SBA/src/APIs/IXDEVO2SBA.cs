@@ -103,10 +103,10 @@ namespace FA2SBA.APIs
             // fills. If GetFixedAssetClass was never called, IndexOfKey returns -1 and indexing
             // Values throws.
             bool IsAssetClassLeasehold = 
-                (1 == spcDeprType) && (_lstAssetClass.Values[_lstAssetClass.IndexOfKey(assetClassKey)].Contains("Leasehold improvements"));
+                ((int)GOZone_JGTRRA.SpcDepGOZone_ == spcDeprType) && (_lstAssetClass.Values[_lstAssetClass.IndexOfKey(assetClassKey)].Contains("Leasehold improvements"));
 
             bool IsAssetClassRealProperty =
-                (1 == spcDeprType) && (_lstAssetClass.Values[_lstAssetClass.IndexOfKey(assetClassKey)].Contains("Real property"));
+                ((int)GOZone_JGTRRA.SpcDepGOZone_ == spcDeprType) && (_lstAssetClass.Values[_lstAssetClass.IndexOfKey(assetClassKey)].Contains("Real property"));
 
             // Ordinary bonus is tried first. The GO Zone branch runs only when that fails, so an
             // asset can never get both rates.
@@ -125,7 +125,7 @@ namespace FA2SBA.APIs
                 // expensing amount of 2000 and a rate of 0.5 gives (8000 - 0 - 2000) * 0.5 = 3000.
                 sda.Amount = ((costBasis * (businessUsePercentage / 100M)) - otherCreditAmount - section179Amount) * dAmt;
             }
-            else if ((1 == spcDeprType || IsAssetClassLeasehold || IsAssetClassRealProperty) &&
+            else if (((int)GOZone_JGTRRA.SpcDepGOZone_ == spcDeprType || IsAssetClassLeasehold || IsAssetClassRealProperty) &&
                         GoZoneBonusEligible(dateInService,
                                             (GOZone_JGTRRA)spcDeprType,
                                             businessUsePercentage,
@@ -171,7 +171,7 @@ namespace FA2SBA.APIs
 
             // Tax system 4 is accepted here only when the asset class is computer software.
             // _bComputerSoftware is set by GetTaxSystem, so that method must run first.
-            if (TaxSysIdx == 4 && !_bComputerSoftware)
+            if (TaxSysIdx == (int)TaxSystemType.Amort_ && !_bComputerSoftware)
                 return false;
 
             if (IsAuto(_eAutoType))
@@ -254,7 +254,7 @@ namespace FA2SBA.APIs
             bool GoZoneRp = (GOZone_JGTRRA.SpcDepGOZone_ == SpcDep) &&
                              _lstAssetClass.Values[_lstAssetClass.IndexOfKey(AstIdx)].Contains("Real property");
 
-            if (!_bComputerSoftware && TaxSysIdx == 4)
+            if (!_bComputerSoftware && TaxSysIdx == (int)TaxSystemType.Amort_)
                 return false;
 
             // GO Zone property must be placed in service on or after 28 Aug 2005.
@@ -298,7 +298,7 @@ namespace FA2SBA.APIs
             {
                 // GO Zone leasehold or real property must use tax system 1 and skips GoodMethod.
                 // All other property goes through GoodMethod.
-                if (TaxSysIdx != 1)
+                if (TaxSysIdx != (int)TaxSystemType.MACRS_)
                     return false;
             }
             else
@@ -324,10 +324,10 @@ namespace FA2SBA.APIs
             // Tax system 1 with a life of 20 or less passes. Otherwise only computer software
             // classes or tax system 4 pass. Life 25 under system 1 therefore fails unless the
             // class is software.
-            if (TaxSysIdx != 1 || Life > 20M)
+            if (TaxSysIdx != (int)TaxSystemType.MACRS_ || Life > 20M)
             {
                 if (!_lstAssetClass.Values[_lstAssetClass.IndexOfKey(AstIdx)].Contains("Computer software") &&
-                   TaxSysIdx != 4)
+                   TaxSysIdx != (int)TaxSystemType.Amort_)
                     return false;
             }
             return true;
@@ -377,7 +377,7 @@ namespace FA2SBA.APIs
             // Real property, the Other system with the Land method (13), and Amortization are
             // excluded. _bRealProperty and _defItem come from the last GetDepDetails/GetTaxSystem
             // call on this instance.
-            if (_bRealProperty || (eTaxSystem == TaxSystemType.Other_ && _defItem.method == 13) ||
+            if (_bRealProperty || (eTaxSystem == TaxSystemType.Other_ && _defItem.method == (int)TaxMethodType.Land_) ||
                 eTaxSystem == TaxSystemType.Amort_)
                 return false;
             else
@@ -406,7 +406,7 @@ namespace FA2SBA.APIs
 
             // Special type 1 is treated as GO Zone. It raises the limits only for assets placed in
             // service from 28 Aug 2005 through 2007.
-            bool bGoZone = (1 == spcDeprType);
+            bool bGoZone = ((int)GOZone_JGTRRA.SpcDepGOZone_ == spcDeprType);
 
             FAS179Details s179 = new FAS179Details();
 
@@ -973,15 +973,15 @@ namespace FA2SBA.APIs
                             _defItem.life == 10 || _defItem.life == 15 || _defItem.life == 20))
                         {
                             if (_eMLWType == MLW_TYPE.FARM_MLW || _defItem.life == 15 || _defItem.life == 20)
-                                _defItem.method = 2;
+                                _defItem.method = (int)TaxMethodType.DB150toSL_;
                             else
-                                _defItem.method = 3;
+                                _defItem.method = (int)TaxMethodType.DB200toSL_;
                         }
                     }
 
                     // Lives of 25, 27.5, 31.5 and 39 always use straight line (7).
                     if ((_defItem.life == 25 || _defItem.life == 27.5M || _defItem.life == 31.5M || _defItem.life == 39))
-                        _defItem.method = 7;
+                        _defItem.method = (int)TaxMethodType.StraightLine_;
 
                     fde.DefaultMethod = _defItem.method;
                     fde.Lives = GetMACRSLives((TaxMethodType)_defItem.method);
@@ -991,15 +991,15 @@ namespace FA2SBA.APIs
                     if ((!_bRealProperty) && IsCurYrAst(fiscalYREndDate, dateInService) &&
                         totMACRSCurYR > 0 && ((100M * totMACRS4thQtr) / totMACRSCurYR) > 40M)
                     {
-                        fde.DefaultConvention = 6;
+                        fde.DefaultConvention = (int)TaxConventionType.MidQtr_;
                     }
                     else if (_bRealProperty)
                     {
-                        fde.DefaultConvention = 5;
+                        fde.DefaultConvention = (int)TaxConventionType.MidMonth_;
                     }
                     else
                     {
-                        fde.DefaultConvention = 3;
+                        fde.DefaultConvention = (int)TaxConventionType.HalfYear_;
                     }
                     // At 50% business use or less, MACRS defaults are cleared, and the life lookup
                     // below is skipped.
@@ -1019,37 +1019,37 @@ namespace FA2SBA.APIs
                     if (businessUsePercentage <= 50M)
                     {
                         // At 50% business use or less, ACRS falls back to ACRS SL (key 12).
-                        _defItem.method = 12;//ACRS SL
+                        _defItem.method = (int)TaxMethodType.AcrsSL_;
                     }
                     fde.DefaultMethod = _defItem.method;
                     if (_bRealProperty)
                     {
                         if (_defItem.life == 15 || _defItem.life == 18 || _defItem.life == 19)
                         {
-                            fde.DefaultConvention = 1;
+                            fde.DefaultConvention = (int)TaxConventionType.ActualMon_;
                         }
                         else
                         {
-                            fde.DefaultConvention = 3;
+                            fde.DefaultConvention = (int)TaxConventionType.HalfYear_;
                         }
                     }
                     else
                     {
-                        fde.DefaultConvention = 3;
+                        fde.DefaultConvention = (int)TaxConventionType.HalfYear_;
                     }
                     break;
                 case TaxSystemType.Other_:
-                    int iMethodType = (_defItem.method == 13) ? (int)OtherType.LandOnly_ :
-                                       (int)OtherType.NoLand_;
-                    foreach (KeyValuePair<int, string> m in GetMethods((TaxSystemType)taxSystemKey, (OtherType)iMethodType))
+                    OtherType otherType = (_defItem.method == (int)TaxMethodType.Land_) ? OtherType.LandOnly_ :
+                                       OtherType.NoLand_;
+                    foreach (KeyValuePair<int, string> m in GetMethods((TaxSystemType)taxSystemKey, otherType))
                     {
                         fde.Methods.Add(m);
                     }
 
                     fde.Lives = new List<KeyValuePair<decimal, string>>();
-                    fde.DefaultMethod = ((_defItem.method == 13) ? 13 : _defItem.method);
+                    fde.DefaultMethod = _defItem.method;
                     // Land gets no convention. Other methods default to Actual Month (1).
-                    fde.DefaultConvention = ((_defItem.method == 13) ? 0 : 1);
+                    fde.DefaultConvention = ((_defItem.method == (int)TaxMethodType.Land_) ? 0 : (int)TaxConventionType.ActualMon_);
                     break;
                 case TaxSystemType.Amort_:
                     foreach (KeyValuePair<int, string> m in GetMethods((TaxSystemType)taxSystemKey))
@@ -1058,7 +1058,7 @@ namespace FA2SBA.APIs
                     }
                     fde.Lives = new List<KeyValuePair<decimal, string>>();
                     fde.DefaultMethod = _defItem.method;
-                    fde.DefaultConvention = 1;
+                    fde.DefaultConvention = (int)TaxConventionType.ActualMon_;
                     break;
             }
 
@@ -1091,49 +1091,49 @@ namespace FA2SBA.APIs
             // 7 and 2 become 9 for real property before 1999. For other property, 10 becomes 9,
             // and 2 or 3 become 8 before 1999 and 2 after. A positive ADS life then
             // replaces the life list for methods 8 and 9.
-            if (!isBonus && treatmentKey == 3 && 13 != _defItem.method)
+            if (!isBonus && treatmentKey == (int)TreatmentType.AMT_ && (int)TaxMethodType.Land_ != _defItem.method)
             {
-                if (_bRealProperty && taxSystemKey == 1 &&
-                    (_defItem.method == 10 || _defItem.method == 7 || _defItem.method == 2))
+                if (_bRealProperty && taxSystemKey == (int)TaxSystemType.MACRS_ &&
+                    (_defItem.method == (int)TaxMethodType.SLClassLife_ || _defItem.method == (int)TaxMethodType.StraightLine_ || _defItem.method == (int)TaxMethodType.DB150toSL_))
                 {
                     if (dateInService < new DateTime(1999, 1, 1))
                     {
-                        _defItem.method = 9;
+                        _defItem.method = (int)TaxMethodType.SLAds_;
                         fde.DefaultMethod = _defItem.method;
                     }
                 }
-                else if (taxSystemKey == 1)
+                else if (taxSystemKey == (int)TaxSystemType.MACRS_)
                 {
                     if (dateInService < new DateTime(1999, 1, 1))
                     {
-                        if (_defItem.method == 10)
+                        if (_defItem.method == (int)TaxMethodType.SLClassLife_)
                         {
-                            _defItem.method = 9;
+                            _defItem.method = (int)TaxMethodType.SLAds_;
                             fde.DefaultMethod = _defItem.method;
                         }
-                        else if (_defItem.method == 2 || _defItem.method == 3)
+                        else if (_defItem.method == (int)TaxMethodType.DB150toSL_ || _defItem.method == (int)TaxMethodType.DB200toSL_)
                         {
-                            _defItem.method = 8;
+                            _defItem.method = (int)TaxMethodType.Ads150_;
                             fde.DefaultMethod = _defItem.method;
                         }
                     }
                     else
                     {
-                        if (_defItem.method == 10)
+                        if (_defItem.method == (int)TaxMethodType.SLClassLife_)
                         {
-                            _defItem.method = 9;
+                            _defItem.method = (int)TaxMethodType.SLAds_;
                             fde.DefaultMethod = _defItem.method;
                         }
-                        else if (_defItem.method == 2 || _defItem.method == 3)
+                        else if (_defItem.method == (int)TaxMethodType.DB150toSL_ || _defItem.method == (int)TaxMethodType.DB200toSL_)
                         {
-                            _defItem.method = 2;
+                            _defItem.method = (int)TaxMethodType.DB150toSL_;
                             fde.DefaultMethod = _defItem.method;
                         }
                     }
                 }
                 if (_defItem.ads > 0.0M)
                 {
-                    if (_defItem.method == 9 || _defItem.method == 8)
+                    if (_defItem.method == (int)TaxMethodType.SLAds_ || _defItem.method == (int)TaxMethodType.Ads150_)
                     {
                         List<KeyValuePair<decimal, string>> lLives = new List<KeyValuePair<decimal, string>>();
                         lLives.Add(new KeyValuePair<decimal, string>(_defItem.ads, _defItem.ads.ToString(CultureInfo.CurrentCulture)));
@@ -1157,13 +1157,13 @@ namespace FA2SBA.APIs
                 fde.DefaultMethod = 0;
                 fde.DefaultConvention = 0;
             }
-            else if (3 == treatmentKey)
+            else if ((int)TreatmentType.AMT_ == treatmentKey)
             {
                 // Treatment 3 on a non-MACRS default system defaults to No Depreciation (14),
                 // unless the method is Land.
-                if (bDefaultSys && (taxSystemKey != 1) && 13 != _defItem.method)
+                if (bDefaultSys && (taxSystemKey != (int)TaxSystemType.MACRS_) && (int)TaxMethodType.Land_ != _defItem.method)
                 {
-                    fde.DefaultMethod = 14;//No Depreciation
+                    fde.DefaultMethod = (int)TaxMethodType.NoDep_;
                     fde.DefaultConvention = 0;
                     fde.DefaultLife = 0.0M;
                 }
@@ -1247,12 +1247,12 @@ namespace FA2SBA.APIs
         {
             // Real property is judged by life alone: MACRS 25 years or more, ACRS 15 or more,
             // Other 10 or more with a DB method (4 to 6).
-            if (taxSystemKey == 1 && life >= 25.0M)
+            if (taxSystemKey == (int)TaxSystemType.MACRS_ && life >= 25.0M)
                 return true;
-            if (taxSystemKey == 2 && life >= 15.0M)
+            if (taxSystemKey == (int)TaxSystemType.ACRS_ && life >= 15.0M)
                 return true;
-            if (taxSystemKey == 3 && life >= 10.0M &&
-                (_defItem.method == 4 || taxMethodKey == 5 || taxMethodKey == 6))
+            if (taxSystemKey == (int)TaxSystemType.Other_ && life >= 10.0M &&
+                (taxMethodKey == (int)TaxMethodType.DB125_ || taxMethodKey == (int)TaxMethodType.DB150_ || taxMethodKey == (int)TaxMethodType.DB200_))
                 return true;
             return false;
         }
@@ -1359,7 +1359,7 @@ namespace FA2SBA.APIs
                     }
                     else if (dateInService.Year > 1986 ||
                              ((_eTaxSystem == TaxSystemType.MACRS_) &&
-                              (_defItem.method == 5 || _defItem.method == 6)))
+                              (_defItem.method == (int)TaxMethodType.DB150_ || _defItem.method == (int)TaxMethodType.DB200_)))
                     {
                         iColumnIndex = iMaxYear - 4;
                     }
@@ -1700,7 +1700,7 @@ namespace FA2SBA.APIs
             if (taxSys == TaxSystemType.MACRS_)
                 return iTaxMethodMacrs;
             else if (taxSys == TaxSystemType.Amort_)
-                return 7;//Amort
+                return (int)TaxMethodType.StraightLine_;
             else
                 return 0;
         }
@@ -1733,7 +1733,7 @@ namespace FA2SBA.APIs
                 reader.ReadToFollowing("Key");
             }
 
-            if (2 == treatmentKey) // Treatment is Book
+            if ((int)TreatmentType.BOOK_ == treatmentKey)
             {
                 reader.ReadToFollowing("TrtID");
                 reader.Read();
@@ -1788,29 +1788,29 @@ namespace FA2SBA.APIs
                     {
                         if (sTaxSysDesc.Contains("MACRS SL"))
                         {
-                            mItem.method = 7;
-                            iTaxSystem = 1;
+                            mItem.method = (int)TaxMethodType.StraightLine_;
+                            iTaxSystem = (int)TaxSystemType.MACRS_;
                         }
                         else if (sTaxSysDesc.Contains("MACRS"))
                         {
                             mItem.method = GetMethodFromString(TaxSystemType.MACRS_, sTaxSysDesc);
-                            iTaxSystem = 1;
+                            iTaxSystem = (int)TaxSystemType.MACRS_;
                         }
                         else if (sTaxSysDesc.Equals("ACRS"))
                         {
                             mItem.method = GetMethodFromString(TaxSystemType.ACRS_, sTaxSysDesc);
-                            iTaxSystem = 2;
+                            iTaxSystem = (int)TaxSystemType.ACRS_;
                         }
                         else if (sTaxSysDesc.Contains(" DB")  || sTaxSysDesc.Equals("Straight Line") ||
                                  sTaxSysDesc.Equals("Land"))
                         {
                             mItem.method = GetMethodFromString(TaxSystemType.Other_, sTaxSysDesc);
-                            iTaxSystem = 3;
+                            iTaxSystem = (int)TaxSystemType.Other_;
                         }
                         else if (sTaxSysDesc.Equals("Amortization"))
                         {
                             mItem.method = GetMethodFromString(TaxSystemType.Amort_, sTaxSysDesc);
-                            iTaxSystem = 4;
+                            iTaxSystem = (int)TaxSystemType.Amort_;
                         }
                     }
                 }
