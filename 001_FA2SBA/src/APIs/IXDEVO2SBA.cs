@@ -422,7 +422,7 @@ namespace FA2SBA.APIs
                 decimal cumulativeSp179Amt = elgibleSp179Amt + totCostBasis179CurYR + totAct179GOZone;
                 decimal section179Amt = 0.0M;
 
-                // S179Limit is a struct, so eCurLimit is a copy. IsGOZone below raises the copy
+                // S179Limit is a struct, so eCurLimit is a copy. AddGOZone below raises the copy
                 // without touching the S179Limits table.
                 S179Limit eCurLimit = Get179Limit(iCurTaxYear);
 
@@ -432,7 +432,7 @@ namespace FA2SBA.APIs
                 {
                     // GO Zone adds up to 100000 to the dollar and tax limits and up to 600000 to
                     // the property threshold.
-                    eCurLimit.IsGOZone(elgibleSp179Amt + (totAct179GOZone));
+                    eCurLimit.AddGOZone(elgibleSp179Amt + (totAct179GOZone));
                 }
 
                 if (IsAuto(_eAutoType))
@@ -1260,10 +1260,10 @@ namespace FA2SBA.APIs
         private List<FAAutoLimit> GetAutoLimit(AutoTypes eAuto, DateTime fiscalYREnd, DateTime dateInService,
                                                int curTaxYR)
         {
-            bool bElectData = false;
+            bool bBonusData = false;
             bool bLastYear = true;
-            int iMaxYear = 0;
-            int iColumnIndex = 0;
+            int iRowCount = 0;
+            int iRowIndex = 0;
             const int maxYearsAfterRecovery = 3;
 
             List<FAAutoLimit> list = new List<FAAutoLimit>();
@@ -1271,10 +1271,10 @@ namespace FA2SBA.APIs
             if (!IsValidDateInService(dateInService, fiscalYREnd))
                 return list;
 
-            // The loop runs a second time only when a branch set bElectData. On that pass, the
+            // The loop runs a second time only when a branch set bBonusData. On that pass, the
             // same date falls to the next branch, which clears the flag and adds the regular-limit
-            // rows after the electric ones.
-            while (bLastYear || bElectData)
+            // rows after the bonus ones.
+            while (bLastYear || bBonusData)
             {
                 bLastYear = false;
 
@@ -1287,230 +1287,230 @@ namespace FA2SBA.APIs
                     // Rows are picked by counting back from the table end, so the branch offsets
                     // must stay in step with the row count. Length/4 is the row count because each
                     // row has four year columns.
-                    iMaxYear = AutoLimitAmts.Length / 4;
+                    iRowCount = AutoLimitAmts.Length / 4;
                     if (dateInService > new DateTime(2005, 12, 31))
                     {
-                        iColumnIndex = iMaxYear - 20;
+                        iRowIndex = iRowCount - 20;
                     }
                     else if (dateInService > new DateTime(2004, 12, 31))
                     {
-                        iColumnIndex = iMaxYear - 19;
+                        iRowIndex = iRowCount - 19;
                     }
-                    else if (dateInService > new DateTime(2003, 12, 31) && !bElectData)
+                    else if (dateInService > new DateTime(2003, 12, 31) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 18;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 18;
                     }
                     else if (dateInService > new DateTime(2003, 12, 31))
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 17;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 17;
                     }
-                    else if (dateInService > new DateTime(2003, 5, 5) && !bElectData)
+                    else if (dateInService > new DateTime(2003, 5, 5) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 16;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 16;
                     }
-                    else if (dateInService > new DateTime(2001, 9, 10) && !bElectData)
+                    else if (dateInService > new DateTime(2001, 9, 10) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 15;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 15;
                     }
                     else if (dateInService.Year > 1999)
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 14;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 14;
                     }
                     else if (dateInService.Year > 1998)
                     {
-                        iColumnIndex = iMaxYear - 13;
+                        iRowIndex = iRowCount - 13;
                     }
                     else if (dateInService.Year > 1997)
                     {
-                        iColumnIndex = iMaxYear - 12;
+                        iRowIndex = iRowCount - 12;
                     }
                     else if (dateInService.Year > 1996)
                     {
-                        iColumnIndex = iMaxYear - 11;
+                        iRowIndex = iRowCount - 11;
                     }
                     else if (dateInService.Year > 1994)
                     {
-                        iColumnIndex = iMaxYear - 10;
+                        iRowIndex = iRowCount - 10;
                     }
                     else if (dateInService.Year > 1993)
                     {
-                        iColumnIndex = iMaxYear - 9;
+                        iRowIndex = iRowCount - 9;
                     }
                     else if (dateInService.Year > 1992)
                     {
-                        iColumnIndex = iMaxYear - 8;
+                        iRowIndex = iRowCount - 8;
                     }
                     else if (dateInService.Year > 1991)
                     {
-                        iColumnIndex = iMaxYear - 7;
+                        iRowIndex = iRowCount - 7;
                     }
                     else if (dateInService.Year > 1990)
                     {
-                        iColumnIndex = iMaxYear - 6;
+                        iRowIndex = iRowCount - 6;
                     }
                     else if (dateInService.Year > 1988)
                     {
-                        iColumnIndex = iMaxYear - 5;
+                        iRowIndex = iRowCount - 5;
                     }
                     else if (dateInService.Year > 1986 ||
                              ((_eTaxSystem == TaxSystemType.MACRS_) &&
                               (_defItem.method == (int)TaxMethodType.DB150_ || _defItem.method == (int)TaxMethodType.DB200_)))
                     {
-                        iColumnIndex = iMaxYear - 4;
+                        iRowIndex = iRowCount - 4;
                     }
                     else if (dateInService > new DateTime(1985, 4, 2))
                     {
-                        iColumnIndex = iMaxYear - 3;
+                        iRowIndex = iRowCount - 3;
                     }
                     else if (dateInService.Year > 1984)
                     {
-                        iColumnIndex = iMaxYear - 2;
+                        iRowIndex = iRowCount - 2;
                     }
                     else
                     {
-                        iColumnIndex = iMaxYear - 1;
+                        iRowIndex = iRowCount - 1;
                     }
 
                     for (; iAssetAge >= 0; iAssetAge--)
                     {
                         FAAutoLimit item = new FAAutoLimit();
-                        item.Type = (bElectData ? 
+                        item.Type = (bBonusData ? 
                                         AutoLimitType.Bonus_ 
                                         : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
                         // Ages 3 and over all use the fourth column (the limit for later years).
-                        item.Limit = AutoLimitAmts[iColumnIndex,
+                        item.Limit = AutoLimitAmts[iRowIndex,
                                                    Math.Min(iAssetAge, maxYearsAfterRecovery)];
                         list.Add(item);
                     }
                 }
                 else if (eAuto == AutoTypes.Elec_)
                 {
-                    iMaxYear = ElectricAutoLimits.Length / 4;
+                    iRowCount = ElectricAutoLimits.Length / 4;
                     if (dateInService.Year > 2005)
                     {
-                        iColumnIndex = iMaxYear - 14;
+                        iRowIndex = iRowCount - 14;
                     }
                     else if (dateInService.Year > 2004)
                     {
-                        iColumnIndex = iMaxYear - 13;
+                        iRowIndex = iRowCount - 13;
                     }
-                    else if (dateInService.Year > 2003 && !bElectData)
+                    else if (dateInService.Year > 2003 && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 12;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 12;
                     }
                     else if (dateInService.Year > 2003)
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 11;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 11;
                     }
-                    else if (dateInService > new DateTime(2003, 5, 5) && !bElectData)
+                    else if (dateInService > new DateTime(2003, 5, 5) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 10;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 10;
                     }
-                    else if (dateInService.Year > 2002 && !bElectData)
+                    else if (dateInService.Year > 2002 && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 9;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 9;
                     }
                     else if (dateInService.Year > 2002)
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 8;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 8;
                     }
-                    else if (dateInService.Year > 2001 && !bElectData)
+                    else if (dateInService.Year > 2001 && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 7;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 7;
                     }
                     else if (dateInService.Year > 2001)
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 6;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 6;
                     }
-                    else if (dateInService > new DateTime(2001, 9, 10) && !bElectData)
+                    else if (dateInService > new DateTime(2001, 9, 10) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 5;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 5;
                     }
                     else if (dateInService.Year > 1999)
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 4;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 4;
                     }
                     else if (dateInService.Year > 1998)
                     {
-                        iColumnIndex = iMaxYear - 3;
+                        iRowIndex = iRowCount - 3;
                     }
                     else if (dateInService.Year > 1997)
                     {
-                        iColumnIndex = iMaxYear - 2;
+                        iRowIndex = iRowCount - 2;
                     }
                     else
                     {
-                        iColumnIndex = iMaxYear - 1;
+                        iRowIndex = iRowCount - 1;
                     }
 
                     for (; iAssetAge >= 0; iAssetAge--)
                     {
                         FAAutoLimit item = new FAAutoLimit();
-                        item.Type = (bElectData ?
+                        item.Type = (bBonusData ?
                                         AutoLimitType.Bonus_ 
                                         : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
-                        item.Limit = ElectricAutoLimits[iColumnIndex,
+                        item.Limit = ElectricAutoLimits[iRowIndex,
                                                         Math.Min(iAssetAge, maxYearsAfterRecovery)];
                         list.Add(item);
                     }
                 }
                 else if (eAuto == AutoTypes.Truck_)
                 {
-                    iMaxYear = TruckVanAutoLimits.Length / 4;
+                    iRowCount = TruckVanAutoLimits.Length / 4;
                     if (dateInService > new DateTime(2004, 12, 31))
                     {
-                        iColumnIndex = iMaxYear - 6;
+                        iRowIndex = iRowCount - 6;
                     }
-                    else if (dateInService > new DateTime(2003, 12, 31) && !bElectData)
+                    else if (dateInService > new DateTime(2003, 12, 31) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 5;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 5;
                     }
                     else if (dateInService > new DateTime(2003, 12, 31))
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 4;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 4;
                     }
-                    else if (dateInService > new DateTime(2003, 5, 5) && !bElectData)
+                    else if (dateInService > new DateTime(2003, 5, 5) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 3;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 3;
                     }
-                    else if (dateInService > new DateTime(2002, 12, 31) && !bElectData)
+                    else if (dateInService > new DateTime(2002, 12, 31) && !bBonusData)
                     {
-                        bElectData = true;
-                        iColumnIndex = iMaxYear - 2;
+                        bBonusData = true;
+                        iRowIndex = iRowCount - 2;
                     }
                     else
                     {
-                        bElectData = false;
-                        iColumnIndex = iMaxYear - 1;
+                        bBonusData = false;
+                        iRowIndex = iRowCount - 1;
                     }
 
                     for (; iAssetAge >= 0; iAssetAge--)
                     {
                         FAAutoLimit item = new FAAutoLimit();
-                        item.Type = (bElectData ?
+                        item.Type = (bBonusData ?
                                         AutoLimitType.Bonus_ 
                                         : AutoLimitType.Reg_);
                         item.Age = iAssetAge;
-                        item.Limit = TruckVanAutoLimits[iColumnIndex,
+                        item.Limit = TruckVanAutoLimits[iRowIndex,
                                                         Math.Min(iAssetAge, maxYearsAfterRecovery)];
                         list.Add(item);
                     }
@@ -1681,8 +1681,7 @@ namespace FA2SBA.APIs
 
         private static int GetMethodFromString(TaxSystemType taxSys, string method)
         {
-            SortedList<int, string> tmpMethods = null;
-            tmpMethods = GetMethods(taxSys, OtherType.All_);
+            SortedList<int, string> tmpMethods = GetMethods(taxSys, OtherType.All_);
 
             foreach (KeyValuePair<int, string> tmp in tmpMethods)
             {
@@ -1853,20 +1852,20 @@ namespace FA2SBA.APIs
             public decimal dProperty;
             public decimal dTax;
 
-            public S179Limit(decimal d1, decimal d2, decimal d3)
+            public S179Limit(decimal dollar, decimal property, decimal tax)
             {
-                dDollar = d1;
-                dProperty = d2;
-                dTax = d3;
+                dDollar = dollar;
+                dProperty = property;
+                dTax = tax;
             }
 
-            public void IsGOZone(decimal d1)
+            public void AddGOZone(decimal goZoneAmount)
             {
                 // Each GO Zone addition is capped: 100000 on the dollar and tax limits, 600000 on
                 // the property threshold.
-                dDollar += Math.Min(d1, 100000M);
-                dProperty += Math.Min(d1, 600000M);
-                dTax += Math.Min(d1, 100000M);
+                dDollar += Math.Min(goZoneAmount, 100000M);
+                dProperty += Math.Min(goZoneAmount, 600000M);
+                dTax += Math.Min(goZoneAmount, 100000M);
             }
             public List<KeyValuePair<int, decimal>> GetLimits()
             {
