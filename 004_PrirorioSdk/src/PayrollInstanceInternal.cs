@@ -558,8 +558,7 @@ namespace Prirorio.Sdk
             get
             {
                 // Companies is not cached, so a new view is fetched on every access.
-                IPrirorioCompanyView retval = (IPrirorioCompanyView)_entityFactory.GetTypeView(typeof(PrirorioCompany));
-                return retval;
+                return (IPrirorioCompanyView)_entityFactory.GetTypeView(typeof(PrirorioCompany));
             }
         }
 
@@ -571,7 +570,7 @@ namespace Prirorio.Sdk
                 // The company is identified by ExternalEntityID in the first row; an empty view
                 // throws here.
                 int id = (int)cView.DataTable.Rows[0]["ExternalEntityID"];
-                return this.Companies.GetCompany(id); ;
+                return this.Companies.GetCompany(id);
             }
         }
 
@@ -586,8 +585,6 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ISmallBusinessInstanceV2 i = (ISmallBusinessInstanceV2)_sbaInstance;
-                    IMiscellaneousEntityFactoryV2 m = i.MiscellaneousEntityFactory;
                     IPrirorioEarningsTaxabilityView retval = (IPrirorioEarningsTaxabilityView)_entityFactory.GetTypeView(typeof(PrirorioEarningsTaxability));
                     _viewCache.Add(key, retval);
                     return retval;
@@ -606,8 +603,6 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ISmallBusinessInstanceV2 i = (ISmallBusinessInstanceV2)_sbaInstance;
-                    IMiscellaneousEntityFactoryV2 m = i.MiscellaneousEntityFactory;
                     IPrirorioDeductionTaxabilityView retval = (IPrirorioDeductionTaxabilityView)_entityFactory.GetTypeView(typeof(PrirorioDeductionTaxability));
                     _viewCache.Add(key, retval);
                     return retval;
@@ -626,8 +621,6 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ISmallBusinessInstanceV2 i = (ISmallBusinessInstanceV2)_sbaInstance;
-                    IMiscellaneousEntityFactoryV2 m = i.MiscellaneousEntityFactory;
                     IPrirorioTaxTypeView retval = (IPrirorioTaxTypeView)_entityFactory.GetTypeView(typeof(PrirorioTaxType));
                     _viewCache.Add(key, retval);
                     return retval;
@@ -646,8 +639,6 @@ namespace Prirorio.Sdk
                 }
                 else
                 {
-                    ISmallBusinessInstanceV2 i = (ISmallBusinessInstanceV2)_sbaInstance;
-                    IMiscellaneousEntityFactoryV2 m = i.MiscellaneousEntityFactory;
                     IPrirorioJurisdictionView retval = (IPrirorioJurisdictionView)_entityFactory.GetTypeView(typeof(PrirorioJurisdiction));
                     _viewCache.Add(key, retval);
                     return retval;
@@ -699,7 +690,7 @@ namespace Prirorio.Sdk
 
         public bool PromptForTimesheet
         {
-            get { return this._payrollService.PromptForTimesheet; ; }
+            get { return this._payrollService.PromptForTimesheet; }
             set { this._payrollService.PromptForTimesheet = value; }
         }
 
