@@ -195,11 +195,11 @@ namespace Prirorio.Sdk.Security
             System.Uri currentUri = new Uri(this._currentDocument.url);
             // The event is invoked directly, so at least one DocumentComplete subscriber must be
             // attached before the first page finishes loading.
-            _browserDocumentCompleteBegin(currentUri, this._currentDocument.cookie);
+            _documentComplete(currentUri, this._currentDocument.cookie);
         }
         #endregion
         #endregion
-        private event BrowserDocumentComplete _browserDocumentCompleteBegin;
+        private event BrowserDocumentComplete _documentComplete;
         public event BrowserDocumentComplete DocumentComplete
         {
             // Synchronized on an instance accessor locks on this form, so add and remove calls
@@ -207,12 +207,12 @@ namespace Prirorio.Sdk.Security
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                _browserDocumentCompleteBegin += value;
+                _documentComplete += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                _browserDocumentCompleteBegin -= value;
+                _documentComplete -= value;
             }
         }
         private event BrowserNavigateError _navigateError;
@@ -258,8 +258,8 @@ namespace Prirorio.Sdk.Security
             object missing = null;
             Logger.Verbose( _messageSendingBackDoorDetails, username );
 
-            IHTMLElementCollection frams = this._currentDocument.forms;
-            IHTMLFormElement theForm = frams.item( "Form1", missing ) as IHTMLFormElement;
+            IHTMLElementCollection forms = this._currentDocument.forms;
+            IHTMLFormElement theForm = forms.item( "Form1", missing ) as IHTMLFormElement;
             IHTMLInputElement iUserName = theForm.item( "UserName", missing ) as IHTMLInputElement;
             IHTMLInputElement iPassword = theForm.item( "Password", missing ) as IHTMLInputElement;
             iUserName.value = username;
@@ -276,8 +276,8 @@ namespace Prirorio.Sdk.Security
         public void SubmitPayrollLogin( string payrollPin )
         {
             object missing = null;
-            IHTMLElementCollection frams = this._currentDocument.forms;
-            IHTMLFormElement theForm = frams.item( "Form1", missing ) as IHTMLFormElement;
+            IHTMLElementCollection forms = this._currentDocument.forms;
+            IHTMLFormElement theForm = forms.item( "Form1", missing ) as IHTMLFormElement;
             IHTMLInputElement iPayrollPin = theForm.item( "PayrollPassword", missing ) as IHTMLInputElement;
             iPayrollPin.value = payrollPin;
             this.ExecuteScript("document.all.Next.click()", "JScript");
@@ -288,10 +288,10 @@ namespace Prirorio.Sdk.Security
         {
             object missing = null;
             Logger.Verbose( _messageSendingPassportDetails, username );
-            IHTMLElementCollection frams = this._currentDocument.forms;
+            IHTMLElementCollection forms = this._currentDocument.forms;
             // This is a direct cast, so an element named f1 that is not a form throws
             // InvalidCastException. A missing one gives null and fails on the next line.
-            IHTMLFormElement theForm = (IHTMLFormElement)frams.item("f1", missing);
+            IHTMLFormElement theForm = (IHTMLFormElement)forms.item("f1", missing);
             IHTMLInputElement iUserName = theForm.item( "login", missing ) as IHTMLInputElement;
             IHTMLInputElement iPassword = theForm.item( "passwd", missing ) as IHTMLInputElement;
             iUserName.value = username;
@@ -324,12 +324,12 @@ namespace Prirorio.Sdk.Security
             // Close has to run on the thread that owns the form. Invoke marshals it there and
             // waits, and closing this form ends Application.Run so Start returns. Invoke throws if
             // the window handle does not exist yet.
-            VoidMethod mDg = new VoidMethod(delegate
+            VoidMethod closeForm = new VoidMethod(delegate
             {
                 this.Close();
             });
 
-            this.Invoke(mDg);
+            this.Invoke(closeForm);
         } // End Stop.
         #endregion
 
