@@ -560,10 +560,10 @@ namespace Prirorio.Sdk
                     // Check the registry to see if we're performing synchs
                     using (Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true))
                     using (Microsoft.Win32.RegistryKey vendor = software.CreateSubKey("Prirorio"))
-                    using (Microsoft.Win32.RegistryKey hklm = vendor.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin"))
+                    using (Microsoft.Win32.RegistryKey addin = vendor.CreateSubKey("Microsoft Office Accounting 2007 PRIRORIO Payroll Addin"))
                     {
                         // Only whether a DisableSynch value exists matters; its data is never read.
-                        if (Array.IndexOf(hklm.GetValueNames(), "DisableSynch") > -1)
+                        if (Array.IndexOf(addin.GetValueNames(), "DisableSynch") > -1)
                         {
                             _performSynch = false;
                         }
