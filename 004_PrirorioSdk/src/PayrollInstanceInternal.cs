@@ -97,8 +97,8 @@ namespace Prirorio.Sdk
             // an XML node; otherwise the service returns the node directly.
             if (_useCompression)
             {
-                byte[] temp = proxyObject.GetCompressedPayRuns();
-                retval = Utility.DecompressData(temp, "GetPayruns");
+                byte[] compressedData = proxyObject.GetCompressedPayRuns();
+                retval = Utility.DecompressData(compressedData, "GetPayruns");
             }
             else
             {
