@@ -32,7 +32,7 @@ namespace Prirorio.Sdk
 	    /// </summary>
 	    internal static string FormatGuidForSelect(string guid)
 	    {
-		    string result = guid.ToString();
+		    string result = guid;
 		    result = result.Replace("{", "");
 		    result = result.Replace("}", "");
 		    return result;
@@ -51,8 +51,7 @@ namespace Prirorio.Sdk
 			xml.Save(compressedzipStream);
 			compressedzipStream.Close();
 
-			byte[] ba = ms.ToArray();
-			return ba;
+			return ms.ToArray();
 		}
 
 		internal static XmlNode DecompressData(byte[] bytesIn, string name)
