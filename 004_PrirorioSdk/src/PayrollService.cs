@@ -28,8 +28,7 @@ namespace Prirorio.Sdk
         private ISbaPayrollV2 _realPayrollService;
 
         /// <summary>
-        /// Payruns are always fetched in compressed form, since nothing in the shown code changes
-        /// this flag.
+        /// Payruns are always fetched in compressed form, since nothing changes this flag.
         /// </summary>
         private bool _useCompression = true;
         private bool _performSynch = true;
