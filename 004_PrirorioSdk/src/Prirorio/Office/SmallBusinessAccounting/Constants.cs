@@ -1,7 +1,7 @@
 namespace Prirorio.Office.SmallBusinessAccounting
 {
 	/// <summary>
-	/// Holds shared names for columns, SQL parameters and naming suffixes; the private constructor
+	/// Holds shared names for columns, SQL parameters and naming prefixes and suffixes; the private constructor
 	/// keeps it from being instantiated.
 	/// </summary>
 	internal sealed class Constants 
@@ -14,9 +14,9 @@ namespace Prirorio.Office.SmallBusinessAccounting
         public static readonly string ProcessParameterName = "@ProcessID";
         public static readonly string EntitySuffix = "Prirorio";
         /// <summary>
-        /// Despite the field name, this value is used as a prefix text.
+        /// Prefix of stored procedure names.
         /// </summary>
-        public static readonly string SprocSuffix = "sproc_";
+        public static readonly string SprocPrefix = "sproc_";
         public static readonly string EntityViewSuffix = "EntityView";
         public static readonly string MultiRetrieveEntityViewSuffix = "ForMultiRetrieve";
         public static readonly string RetrieveEntityViewSuffix = "ForRetrieve";
