@@ -344,8 +344,7 @@ namespace Prirorio.Sdk
 		/// <returns></returns>
 		public IList<IDriverInfoV2> ListOfAddIns()
 		{
-			IList<IDriverInfoV2> Componentlist = new List<IDriverInfoV2>();
-			return Componentlist;
+			return new List<IDriverInfoV2>();
 		}
 
 		/// <summary>
@@ -356,9 +355,7 @@ namespace Prirorio.Sdk
 			get
 			{
 				System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-				System.Reflection.AssemblyName assemblyName = assembly.GetName();
-
-				return assemblyName;
+				return assembly.GetName();
 			}
 		}
 

@@ -227,8 +227,7 @@ namespace Prirorio.Sdk
             // Always takes the first row of the small business companies table, whichever external
             // company this is. An empty table throws IndexOutOfRangeException.
             DataRow row = SmallBusinessInstance.Companies.DataView.Table.Rows[0];
-            ICompanyAccount xCoAccount = (ICompanyAccount)SmallBusinessInstance.Companies.GetByDataRow(row);
-            return xCoAccount;
+            return (ICompanyAccount)SmallBusinessInstance.Companies.GetByDataRow(row);
         }
         #endregion
         #endregion

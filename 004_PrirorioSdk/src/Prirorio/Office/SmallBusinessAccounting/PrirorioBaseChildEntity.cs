@@ -63,8 +63,7 @@ namespace Prirorio.Office.SmallBusinessAccounting
 			{
 				// Needs the V2 instance interface to reach the miscellaneous entity factory.
 				ISmallBusinessInstanceV2 sbaInst = (ISmallBusinessInstanceV2) this.SmallBusinessInstance;
-				IMiscellaneousEntityFactoryV2 miscEntFac = sbaInst.MiscellaneousEntityFactory;
-				return miscEntFac;
+				return sbaInst.MiscellaneousEntityFactory;
 			}
 		}
 

@@ -118,9 +118,7 @@ namespace Prirorio.Office.SmallBusinessAccounting
 			{
                 ISmallBusinessInstanceV2 sbaInstance = (ISmallBusinessInstanceV2) SmallBusinessInstance;
 
-                IMiscellaneousEntityFactoryV2 entityFactory = sbaInstance.MiscellaneousEntityFactory;
-
-                return entityFactory; 
+                return sbaInstance.MiscellaneousEntityFactory;
 			}
 		}
 	}
