@@ -35,8 +35,8 @@ namespace Prirorio.Sdk
         /// </summary>
         internal IPrirorioExperienceRate GetExperienceRate(DateTime effectiveDate)
         {
-            string statusSelect = String.Format(Utility.NoCodesDateEffectiveSelect, Utility.FormatDateForSelect(effectiveDate), Utility.FormatDateForSelect(effectiveDate));
-            DataRow[] rows = this.DataTable.Select(statusSelect);
+            string rateSelect = String.Format(Utility.NoCodesDateEffectiveSelect, Utility.FormatDateForSelect(effectiveDate), Utility.FormatDateForSelect(effectiveDate));
+            DataRow[] rows = this.DataTable.Select(rateSelect);
             if (rows.Length == 0)
             {
                 return null;
@@ -78,29 +78,29 @@ namespace Prirorio.Sdk
                 return;
             }
 
-            PrirorioExperienceRate statusTax;
+            PrirorioExperienceRate experienceRate;
             // Loop through the experience rates and create/update them
             foreach (ExperienceRate entry in data.ExperienceRatesList)
             {
                 // The match is made by the range covering the start date, so an entry falling
                 // inside an existing range overwrites that rate.
-                statusTax = (PrirorioExperienceRate)GetExperienceRate(entry.StartDate);
-                if (statusTax == null)
+                experienceRate = (PrirorioExperienceRate)GetExperienceRate(entry.StartDate);
+                if (experienceRate == null)
                 {
-                    statusTax = (PrirorioExperienceRate)this.CreateChildEntity();
+                    experienceRate = (PrirorioExperienceRate)this.CreateChildEntity();
                 }
 
                 // Rate is always written, while the dates are only set when the source marks them
                 // as specified.
-                statusTax.Rate = entry.ExperienceRate1;
+                experienceRate.Rate = entry.ExperienceRate1;
 
                 if (entry.StartDateSpecified)
                 {
-                    statusTax.ValidFrom = (SqlDateTime)entry.StartDate;
+                    experienceRate.ValidFrom = (SqlDateTime)entry.StartDate;
                 }
                 if (entry.EndDateSpecified)
                 {
-                    statusTax.ValidTo = (SqlDateTime)entry.EndDate;
+                    experienceRate.ValidTo = (SqlDateTime)entry.EndDate;
                 }
             }
 
