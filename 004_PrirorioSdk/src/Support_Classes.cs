@@ -32,24 +32,24 @@ namespace Prirorio.Sdk
 			// current UI culture.
 			rm = new ResourceManager("Prirorio.Sdk.MessagesResource", Assembly.GetAssembly(typeof(Messages)));
 
-			string tempString = rm.GetString(messageKey);
+			string message = rm.GetString(messageKey);
 			// An unknown key still produces readable text instead of null. For example, key "X"
 			// with parameters 1 and "a" gives: Invalid MessageKey (X, Parameters: 1", "a). A null
 			// parameter throws here on ToString.
-			if (tempString == null)
+			if (message == null)
 			{
 				string[] strResults = new string[parameters.Length];
 				for (int index = 0; index < parameters.Length; index++)
 				{
 					strResults[index] = parameters[index].ToString();
 				}
-				tempString = string.Format("Invalid MessageKey ({0}, Parameters: {1})", messageKey, string.Join("\", \"", strResults));
+				message = string.Format("Invalid MessageKey ({0}, Parameters: {1})", messageKey, string.Join("\", \"", strResults));
 			}
 			else if (parameters.Length > 0)
 			{
-				tempString = String.Format(tempString, parameters);
+				message = String.Format(message, parameters);
 			}
-			return tempString;
+			return message;
 		}
 
 		/// <summary>
@@ -229,15 +229,15 @@ namespace Prirorio.Sdk
 			{
 				// get the jurisdiction and filing status
 				IPrirorioEmployee employee = (IPrirorioEmployee)parent;
-				IPrirorioJurisdiction jurisdictionData = ((PrirorioJurisdictionView)payrollInstance.Jurisdictions).GetJurisdiction(jurisdiction.JurisdictionCode);
+				IPrirorioJurisdiction jurisdictionEntity = ((PrirorioJurisdictionView)payrollInstance.Jurisdictions).GetJurisdiction(jurisdiction.JurisdictionCode);
 				// The filing status is looked up among the statuses of this particular
 				// jurisdiction, so the same code can mean different statuses in different
 				// jurisdictions.
-				IPrirorioJurisdictionFilingStatus filingStatus = ((PrirorioJurisdictionFilingStatusView)jurisdictionData.FilingStatuses).GetJurisdictionFilingStatus(jurisdiction.FilingStatusCode);
+				IPrirorioJurisdictionFilingStatus filingStatus = ((PrirorioJurisdictionFilingStatusView)jurisdictionEntity.FilingStatuses).GetJurisdictionFilingStatus(jurisdiction.FilingStatusCode);
 
 				// Matching uses the incoming effective-from date, so a change with a new start
 				// date creates a separate record rather than overwriting the earlier period.
-				PrirorioEmployeeJurisdiction prirorioJurisdiction = (PrirorioEmployeeJurisdiction)this.GetEmployeeJurisdiction(employee, jurisdictionData, filingStatus, jurisdiction.EffectiveFromDate);
+				PrirorioEmployeeJurisdiction prirorioJurisdiction = (PrirorioEmployeeJurisdiction)this.GetEmployeeJurisdiction(employee, jurisdictionEntity, filingStatus, jurisdiction.EffectiveFromDate);
 
 				// When no record covers this jurisdiction, status and date, or the record found
 				// starts on another date, a new child is created under the owner.
@@ -245,7 +245,7 @@ namespace Prirorio.Sdk
 					prirorioJurisdiction = (PrirorioEmployeeJurisdiction)CreateChildEntity();
 
 				// Load the jurisdiction refernce
-				prirorioJurisdiction.Jurisdiction = jurisdictionData;
+				prirorioJurisdiction.Jurisdiction = jurisdictionEntity;
 
 				// Load the Date collection
 				if (jurisdiction.EffectiveFromDateSpecified)
