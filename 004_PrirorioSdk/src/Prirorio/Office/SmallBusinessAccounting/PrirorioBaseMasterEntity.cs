@@ -19,7 +19,7 @@ namespace Prirorio.Office.SmallBusinessAccounting
 		// it can be initialized with this private member
 		private IPrirorioPayrollInstance _payrollInstance;
 		/// <summary>
-		/// Cached SBA instance field; the shown members never read or write it, and EntityFactory
+		/// Cached SBA instance field; nothing in this class reads or writes it, and EntityFactory
 		/// casts SmallBusinessInstance afresh on each call.
 		/// </summary>
 		private ISmallBusinessInstanceV2 _sbaInstance;
