@@ -124,17 +124,17 @@ namespace Prirorio.Sdk
                 if (payRunSummary.GLList != null)
                 {
                     PrirorioGLTransView glTransactions = (PrirorioGLTransView)payrunSummaryLine.GLTransactions;
-                    foreach (Prirorio.Sdk.Data.Payrun.GLTran GLTran in payRunSummary.GLList)
+                    foreach (Prirorio.Sdk.Data.Payrun.GLTran glTran in payRunSummary.GLList)
                     {
                         // Ledger entries are loaded with this summary line as their parent.
-                        glTransactions.Load(GLTran, factory, payrollInstance, payrunSummaryLine);
+                        glTransactions.Load(glTran, factory, payrollInstance, payrunSummaryLine);
                     }
                 }
                 // Disbursements
-                PrirorioPayrunDisbursementView payrunDisbursementTotals = (PrirorioPayrunDisbursementView)payrunSummaryLine.Disbursements;
+                PrirorioPayrunDisbursementView payrunDisbursements = (PrirorioPayrunDisbursementView)payrunSummaryLine.Disbursements;
                 // Each breakdown view is loaded with the line already filled in above, as every
                 // one receives it as parent.
-                payrunDisbursementTotals.Load(payRunSummary.PayrunDisbursementLines, factory, payrollInstance, payrunSummaryLine);
+                payrunDisbursements.Load(payRunSummary.PayrunDisbursementLines, factory, payrollInstance, payrunSummaryLine);
 
                 // Earnings
                 PrirorioPayrunEarningsView payrunEarnings = (PrirorioPayrunEarningsView)payrunSummaryLine.Earnings;
