@@ -256,8 +256,8 @@ namespace Prirorio.Sdk
 		{
 			get 
 			{
-			    IPrirorioGLTransView gLTransaction = (IPrirorioGLTransView)EntityFactory.GetTypeView(typeof(PrirorioGLTransLine));
-				return gLTransaction.GetGLTransLine(this.GLNetPayID);
+			    IPrirorioGLTransView glTransView = (IPrirorioGLTransView)EntityFactory.GetTypeView(typeof(PrirorioGLTransLine));
+				return glTransView.GetGLTransLine(this.GLNetPayID);
 			}
 			internal set
 			{
