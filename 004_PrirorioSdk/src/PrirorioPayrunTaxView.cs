@@ -90,8 +90,8 @@ namespace Prirorio.Sdk
 
 			// The parent must be a payrun summary line. Its company and check date drive the
 			// lookups below.
-			PrirorioPayrunSummaryLine payrunLine = (PrirorioPayrunSummaryLine) parent;
-			PrirorioCompany company = (PrirorioCompany) payrunLine.Payrun.Company;
+			PrirorioPayrunSummaryLine summaryLine = (PrirorioPayrunSummaryLine) parent;
+			PrirorioCompany company = (PrirorioCompany) summaryLine.Payrun.Company;
 
 			if (data.TaxList != null)
 			{
@@ -117,8 +117,8 @@ namespace Prirorio.Sdk
 					// Picks the employee jurisdiction that is valid on the payrun check date, not
 					// on the current date.
 					taxEntity.EmployeeJurisdiction =
-						((PrirorioEmployeeJurisdictionView)payrunLine.Employee.Jurisdictions).
-							GetEmployeeJurisdiction(jurisdiction, payrunLine.Payrun.CheckDate);
+						((PrirorioEmployeeJurisdictionView)summaryLine.Employee.Jurisdictions).
+							GetEmployeeJurisdiction(jurisdiction, summaryLine.Payrun.CheckDate);
 					// A jurisdiction or tax type code that is not found passes null into these
 					// lookups, and what happens then depends on those views.
 					taxEntity.CompanyTax = ((PrirorioCompanyTaxView)company.Taxes).GetCompanyTax(jurisdiction, taxType);
