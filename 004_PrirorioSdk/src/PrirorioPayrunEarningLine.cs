@@ -260,10 +260,9 @@ namespace Prirorio.Sdk
                 Object o = this.Shell.GetPropertyValue("CompanyEarningID", typeof(Object));
                 if (o is int)
                 {
-                    int tmp = (int)o;
                     // Resolved through the employee's company, so the identifier must belong to
                     // that company's earnings.
-                    return this.SummaryLine.Employee.Company.Earnings.GetCompanyEarning(tmp);
+                    return this.SummaryLine.Employee.Company.Earnings.GetCompanyEarning((int)o);
                 }
                 else
                 {
