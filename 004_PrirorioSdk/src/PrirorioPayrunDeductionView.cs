@@ -107,9 +107,9 @@ namespace Prirorio.Sdk
 					PrirorioCompanyDeduction compDeduct = ( PrirorioCompanyDeduction )(( PrirorioCompanyDeductionView )company.Deductions).GetCompanyDeduction( deduct.Type );
 
 					//Populate the employee deduction.
-					line.EmployeeDeduction = ( ( PrirorioEmployeeDeductionView )summary.Employee.Deductions ).GetEmployeeDeduction( line.Employee, compDeduct, summary.Payrun.CheckDate );
 					// The employee deduction in effect on the payrun's check date is picked, so
 					// dated changes to a deduction follow the check date.
+					line.EmployeeDeduction = ( ( PrirorioEmployeeDeductionView )summary.Employee.Deductions ).GetEmployeeDeduction( line.Employee, compDeduct, summary.Payrun.CheckDate );
 					line.LineType = PrirorioPayrunLineType.Deduction;
 
 					// A deduction with no GL list gets no GL transactions.
