@@ -119,7 +119,7 @@ namespace Prirorio.Sdk
 
 		#endregion Get methods
 
-		#region IPrirorioSynchIaapi Members
+		#region IPrirorioBaseChildView members
 
 		public override void Load(
 			IPrirorioSynchronizationData data,
@@ -186,6 +186,6 @@ namespace Prirorio.Sdk
 			}
 		}
 
-		#endregion IPrirorioSynchIaapi Members
+		#endregion IPrirorioBaseChildView members
 	}
 }

@@ -67,7 +67,7 @@ namespace Prirorio.Sdk
 
 		#endregion Public API methods
 
-		#region IPrirorioSynchIaapi Members
+		#region IPrirorioBaseChildView members
 
 		public override void Load(
 			IPrirorioSynchronizationData data,
@@ -137,6 +137,6 @@ namespace Prirorio.Sdk
 				}
 			}
 		}
-		#endregion IPrirorioSynchIaapi Members
+		#endregion IPrirorioBaseChildView members
 	}
 }
