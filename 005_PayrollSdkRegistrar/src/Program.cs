@@ -43,9 +43,9 @@ namespace PayrollSdkRegistrar
         private static void Install()
         {
             ILoader loader = new Loader();
-            Version mimimumVersion = new Version(MinimumVersionString);
+            Version minimumVersion = new Version(MinimumVersionString);
             CultureInfo culture = new CultureInfo(LanguageID);
-            ISbaAddInInstallerObjects objects = loader.GetSbaAddInInstallerObjects(mimimumVersion, culture);
+            ISbaAddInInstallerObjects objects = loader.GetSbaAddInInstallerObjects(minimumVersion, culture);
 
             ISmallBusinessInstanceV2 smallBusinessInstanceV2 = objects.LatestSmallBusinessInstance as ISmallBusinessInstanceV2;
 
@@ -59,7 +59,7 @@ namespace PayrollSdkRegistrar
                 // add-in's minimum supported version.
                 PayrollInstallerInformation info = 
                     new PayrollInstallerInformation(installer.InstallerLoaderAssemblyName, 
-                    installer.AddInInstallerGuid, mimimumVersion, installer.InvokeType,
+                    installer.AddInInstallerGuid, minimumVersion, installer.InvokeType,
                     installer.Description, installer.Name);
                 manager.RegisterAddInInstaller(info);
 
@@ -79,9 +79,9 @@ namespace PayrollSdkRegistrar
         private static void Uninstall()
         {
             ILoader loader = new Loader();
-            Version mimimumVersion = new Version(MinimumVersionString);
+            Version minimumVersion = new Version(MinimumVersionString);
             CultureInfo culture = new CultureInfo(LanguageID);
-            ISbaAddInInstallerObjects objects = loader.GetSbaAddInInstallerObjects(mimimumVersion, culture);
+            ISbaAddInInstallerObjects objects = loader.GetSbaAddInInstallerObjects(minimumVersion, culture);
             ISmallBusinessInstanceV2 smallBusinessInstanceV2 = objects.LatestSmallBusinessInstance as ISmallBusinessInstanceV2;
 
             // Only the V2 instance offers the add-in installer manager; with none found, both the
