@@ -243,8 +243,7 @@ namespace Prirorio.Sdk
             // The class name is matched ignoring case. CreateInstance returns null when no such
             // type exists in the assembly, so the constructors' casts then leave the field null
             // and the first forwarded call fails with NullReferenceException.
-            object payrollInstance = payrollAssembly.CreateInstance(className, true, BindingFlags.Default, null, constructorParameters, null, null);
-            return payrollInstance;
+            return payrollAssembly.CreateInstance(className, true, BindingFlags.Default, null, constructorParameters, null, null);
         }
 
         #endregion
