@@ -8,12 +8,12 @@ namespace Prirorio.Sdk.Data
         private string _logFilename;
         private string _resourceFilename;
         private string _connectionstring;
-        private Assembly _resourseAssembly;
+        private Assembly _resourceAssembly;
 
         /// <summary>
         /// Double-checked lazy singleton; the outer check skips the lock once the instance exists.
         /// </summary>
-        internal static ScriptConfiguration Intance {
+        internal static ScriptConfiguration Instance {
             get{
                 if (_config == null){
                     // Locking on a Type object is process-wide, so other code that locks on the
@@ -60,13 +60,13 @@ namespace Prirorio.Sdk.Data
         /// </summary>
         internal Assembly ResourceAssembly {
             get {
-                if (_resourseAssembly == null) {
-                    _resourseAssembly = Assembly.LoadFrom(_resourceFilename);
+                if (_resourceAssembly == null) {
+                    _resourceAssembly = Assembly.LoadFrom(_resourceFilename);
                 }
-                return _resourseAssembly;
+                return _resourceAssembly;
             }
             set {
-                _resourseAssembly = value;
+                _resourceAssembly = value;
             }
         }
     }

@@ -52,7 +52,7 @@ namespace Prirorio.Sdk.Data
 
 			// Resource names are read once and shared by every entry; the second null check under
 			// the lock stops two threads from both loading them.
-			if (embeddedResources == null) lock(typeof(ScriptEntry)) if (embeddedResources == null) embeddedResources = ScriptConfiguration.Intance.ResourceAssembly.GetManifestResourceNames();
+			if (embeddedResources == null) lock(typeof(ScriptEntry)) if (embeddedResources == null) embeddedResources = ScriptConfiguration.Instance.ResourceAssembly.GetManifestResourceNames();
 
 			// A missing "order" or "name" attribute throws NullReferenceException, and a
 			// non-numeric order throws FormatException.
@@ -68,7 +68,7 @@ namespace Prirorio.Sdk.Data
 				if (("." + ResourceName.ToLower()).EndsWith("." + this.Filename.ToLower()))
 				{
 					foundScript = true;
-					Stream stream = ScriptConfiguration.Intance.ResourceAssembly.GetManifestResourceStream(ResourceName);
+					Stream stream = ScriptConfiguration.Instance.ResourceAssembly.GetManifestResourceStream(ResourceName);
 
 					Byte[] buffer = new Byte[BUFFER_SIZE];
 					// One decoder for the whole stream keeps a character split across two reads whole.

@@ -79,7 +79,7 @@ namespace Prirorio.Sdk.Data
                 throw new ObjectDisposedException("ScriptProcessor");
 
             // Locate catalog file.
-            resources = ScriptConfiguration.Intance.ResourceAssembly.GetManifestResourceNames();
+            resources = ScriptConfiguration.Instance.ResourceAssembly.GetManifestResourceNames();
             for (int i = 0; i < resources.Length; i++)
             {
                 // The first resource whose lowercased name contains "catalog.xml" is used, so any
@@ -87,7 +87,7 @@ namespace Prirorio.Sdk.Data
                 // GetManifestResourceNames decides.
                 if (resources[i].ToLower().IndexOf("catalog.xml") >= 0)
                 {
-                    stream = ScriptConfiguration.Intance.ResourceAssembly.GetManifestResourceStream(resources[i]);
+                    stream = ScriptConfiguration.Instance.ResourceAssembly.GetManifestResourceStream(resources[i]);
                     break;
                 }
             }
@@ -136,10 +136,10 @@ namespace Prirorio.Sdk.Data
                 if (_scripts.Count > 0) 
                 {
                     // Any ExecutionType other than Database writes to the file.
-                    if (ScriptConfiguration.Intance.ExecutionType == ExecutionType.Database)
+                    if (ScriptConfiguration.Instance.ExecutionType == ExecutionType.Database)
                     {
                         // Execute scripts in the database.                        
-                        using (SqlConnection connection = new SqlConnection(ScriptConfiguration.Intance.ConnectionString))
+                        using (SqlConnection connection = new SqlConnection(ScriptConfiguration.Instance.ConnectionString))
                         {
                             try
                             {
@@ -171,7 +171,7 @@ namespace Prirorio.Sdk.Data
                     else
                     {
                         // Execute scripts in the file.
-                        using (StreamWriter writer = new StreamWriter(ScriptConfiguration.Intance.LogFilename, false))
+                        using (StreamWriter writer = new StreamWriter(ScriptConfiguration.Instance.LogFilename, false))
                         {
                             // The output file is overwritten on every Execute, not appended to.
                             foreach (int order in _scripts.Keys)
@@ -200,7 +200,7 @@ namespace Prirorio.Sdk.Data
         {
             get
             {
-                return ScriptConfiguration.Intance;
+                return ScriptConfiguration.Instance;
             }
         }
         #endregion
