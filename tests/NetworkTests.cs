@@ -18,7 +18,7 @@ namespace Tests
     {
         internal const string User = "ann", Password = "secret", Pin = "2468";
         internal static readonly string Out = Path.GetDirectoryName(typeof(PayrollServerProcess).Assembly.Location);
-        internal static readonly string Data = Path.Combine(Out, "..", "004_PrirorioSdk", "src", "Data", "Offline");
+        internal static readonly string Data = Path.Combine(Out, "..", "PayrollLIB", "src", "Data", "Offline");
         private readonly Process _process;
 
         /// <summary>The site's address, http://127.0.0.1:PORT/.</summary>
